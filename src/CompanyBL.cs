@@ -11,7 +11,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.NL
 	/// Implements the data-layer interface itself, so it can stand wherever that interface is
 	/// expected while delegating every member to the factory-built object.
 	/// </summary>
-	public class CompanyBL : ICompanyDAL
+	public class CompanyBL : ICompanyDAL, Bralerio.AppServices.IBridge.VMGold.NL.ICompanyBridge
 	{
 		private Bralerio.Shared.DataAccess.DataLib dataLibrary = null;
 		public CompanyBL(Bralerio.Shared.DataAccess.DataLib datalib)

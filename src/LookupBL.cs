@@ -10,7 +10,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.NL
     /// Business-layer entry point for lookup reference data. Each call asks DALFactory for a fresh
     /// bridge bound to the DataLib given at construction, so no bridge state is kept between calls.
     /// </summary>
-    public class LookupBL
+    public class LookupBL : Bralerio.AppServices.IBridge.VMGold.NL.INLLookUpBridge
     {
         private DataLib dataLibrary = null;
 

@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using System.Data;
+using Bralerio.Shared.VMGold.NL;
+
+namespace Bralerio.AppServices.DataAccess.IDAL.VMGold.NL
+{
+    /// <summary>
+    /// Data access for pre-existing disease cover.
+    /// </summary>
+    public interface IPrediseaseCoverDAL
+    {
+        DataTable GetGroupCodeList();
+        DataTable GetGroupDataByCode(string GroupCode);
+        DataTable GetPrediseaseMembByPolicyNo(string PolicyNo);
+        DataTable GetPreDiseaseCoverBySearch(string term);
+    }
+}
