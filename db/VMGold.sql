@@ -3,7 +3,12 @@
 -- Masters shared by the policy, claim and premium parts
 CREATE TABLE InsuMast (
     InsuID INTEGER PRIMARY KEY,
-    InsuName TEXT
+    InsuName TEXT,
+    InsuCode TEXT,
+    Addr TEXT,
+    City TEXT,
+    PhonNo TEXT,
+    EmaiID TEXT
 );
 
 CREATE TABLE ProdMast (
@@ -21,7 +26,17 @@ CREATE TABLE GrouMast (
 CREATE TABLE MembMast (
     MembID INTEGER PRIMARY KEY,
     GrouID INTEGER,
-    MembName TEXT
+    MembName TEXT,
+    Addr TEXT,
+    MobiNo TEXT,
+    EmaiID TEXT,
+    BirtDate TEXT,
+    BankName TEXT,
+    BankBrnc TEXT,
+    BankAcco TEXT,
+    MICRCode TEXT,
+    IFSCCode TEXT,
+    BankCity TEXT
 );
 
 CREATE TABLE PoliMast (
@@ -33,7 +48,10 @@ CREATE TABLE PoliMast (
     ProdID INTEGER,
     StartDate TEXT,
     EndDate TEXT,
-    Premium REAL
+    Premium REAL,
+    CommAmou REAL,
+    Renewed INTEGER,
+    HealReviDate TEXT
 );
 
 CREATE TABLE ClaimMast (
@@ -41,7 +59,10 @@ CREATE TABLE ClaimMast (
     PoliID INTEGER,
     MembID INTEGER,
     ClaimDate TEXT,
-    ClaimAmou REAL
+    ClaimAmou REAL,
+    ClaimNo TEXT,
+    ClaimStat TEXT,
+    Remarks TEXT
 );
 
 -- Third-party administrators, surveyors and TPA contacts
@@ -70,4 +91,103 @@ CREATE TABLE TPACont (
     PhonNo TEXT,
     MobiNo TEXT,
     EmaiID TEXT
+);
+
+-- Insurer documents, policy details, claim letters, cover notes, float accounts and task follow-up (CompanyDAL)
+CREATE TABLE DocuDeta (
+    DocuID INTEGER PRIMARY KEY,
+    DocuRelaTo INTEGER,
+    RelaID INTEGER,
+    DocuName TEXT NOT NULL,
+    FilePath TEXT,
+    Remarks TEXT
+);
+
+CREATE TABLE PoliMembDeta (
+    PoliMembID INTEGER PRIMARY KEY,
+    PoliID INTEGER,
+    MembID INTEGER,
+    SumInsu REAL,
+    Premium REAL
+);
+
+CREATE TABLE PoliEndo (
+    EndoID INTEGER PRIMARY KEY,
+    PoliID INTEGER,
+    EndoNo TEXT,
+    EndoDate TEXT,
+    EndoDesc TEXT,
+    Premium REAL
+);
+
+CREATE TABLE LICQuot (
+    LICQuotID INTEGER PRIMARY KEY,
+    MembID INTEGER,
+    PlanNo TEXT,
+    Term INTEGER,
+    SumAssu REAL,
+    Premium REAL,
+    QuotDate TEXT
+);
+
+CREATE TABLE ClaimCoveLett (
+    CCLID INTEGER PRIMARY KEY,
+    Title TEXT,
+    Subj TEXT,
+    CoveLtr TEXT
+);
+
+CREATE TABLE CoveNoteBook (
+    CoveNoteBookID INTEGER PRIMARY KEY,
+    InsuID INTEGER,
+    CateID INTEGER,
+    StartNo INTEGER,
+    EndNo INTEGER,
+    RetuOn INTEGER
+);
+
+CREATE TABLE CoveNoteDeta (
+    CoveNoteID INTEGER PRIMARY KEY,
+    CoveNoteBookID INTEGER,
+    CoveNoteNo INTEGER,
+    PoliID INTEGER,
+    Remarks TEXT
+);
+
+CREATE TABLE FloaAccoMast (
+    FloaAccoID INTEGER PRIMARY KEY,
+    InsuID INTEGER,
+    AccoNo TEXT,
+    AccoName TEXT,
+    OpenDate TEXT,
+    OpenBala REAL
+);
+
+CREATE TABLE FloaAccoTran (
+    TranID INTEGER PRIMARY KEY,
+    FloaAccoID INTEGER,
+    TranDate TEXT,
+    Amou REAL,
+    PoliID INTEGER,
+    Remarks TEXT
+);
+
+CREATE TABLE TaskTypeMast (
+    TID INTEGER PRIMARY KEY,
+    TaskType TEXT
+);
+
+CREATE TABLE TaskStatMast (
+    SID INTEGER PRIMARY KEY,
+    TaskStat TEXT
+);
+
+CREATE TABLE TaskFollUp (
+    FID INTEGER PRIMARY KEY,
+    TID INTEGER,
+    SID INTEGER,
+    MembID INTEGER,
+    PoliID INTEGER,
+    FollDate TEXT,
+    Remarks TEXT
 );

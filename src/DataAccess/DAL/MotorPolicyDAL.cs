@@ -263,9 +263,28 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
             throw new NotImplementedException();
         }
 
+        /// <summary>
+        /// The cover note books of the insurer (of all when InsuID is 0) with TotaNote and UsedNote: every book
+        /// when Edit is not 0 (to edit them), else only the books that still have unused notes.
+        /// </summary>
         public DataTable GetCoverNoteListing(int Edit, int InsuID)
         {
-            throw new NotImplementedException();
+            DataTable dtBook = null;
+            Parameters parameters = null;
+            try
+            {
+                parameters = new Parameters();
+                parameters.Add(new Parameter("Edit", Edit));
+                parameters.Add(new Parameter("InsuID", InsuID));
+                dtBook = dataLibrary.ExecuteDataTable("SELECT b.*, i.InsuName, COUNT(d.CoveNoteID) AS TotaNote, COUNT(d.PoliID) AS UsedNote FROM CoveNoteBook b"
+                    + " LEFT JOIN InsuMast i ON i.InsuID = b.InsuID LEFT JOIN CoveNoteDeta d ON d.CoveNoteBookID = b.CoveNoteBookID WHERE @InsuID = 0 OR b.InsuID = @InsuID"
+                    + " GROUP BY b.CoveNoteBookID HAVING @Edit <> 0 OR COUNT(d.CoveNoteID) > COUNT(d.PoliID) ORDER BY i.InsuName, b.StartNo", parameters);
+            }
+            catch
+            {
+                throw;
+            }
+            return dtBook;
         }
 
         public DataTable GetPrevPolicyNo(int PoliId)
@@ -338,9 +357,23 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
             throw new NotImplementedException();
         }
 
+        /// <summary>
+        /// Deletes the book and its notes; a book with a note issued on a policy is kept (false).
+        /// </summary>
         public bool DeleteCoverNote(int CoverNoteBookID)
         {
-            throw new NotImplementedException();
+            Parameters parameters = null;
+            try
+            {
+                parameters = new Parameters();
+                parameters.Add(new Parameter("CoveNoteBookID", CoverNoteBookID));
+                return dataLibrary.ExecuteNonQuery("DELETE FROM CoveNoteBook WHERE CoveNoteBookID = @CoveNoteBookID AND NOT EXISTS (SELECT 1 FROM CoveNoteDeta WHERE CoveNoteBookID = @CoveNoteBookID AND PoliID IS NOT NULL);"
+                    + " DELETE FROM CoveNoteDeta WHERE CoveNoteBookID = @CoveNoteBookID AND NOT EXISTS (SELECT 1 FROM CoveNoteBook WHERE CoveNoteBookID = @CoveNoteBookID)", parameters) > 0;
+            }
+            catch
+            {
+                throw;
+            }
         }
 
         public DataSet GetIndividualFactSheetReport(int PolicyId)
