@@ -711,24 +711,25 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         }
 
         /// <summary>
-        /// The key column of a database table; null when there is no such table.
+        /// The named column of a database table, or its key column when column is null; null when there is none.
         /// </summary>
-        private string KeyColumn(string tableName)
+        private string TableColumn(string tableName, string column)
         {
             Parameters parameters = new Parameters();
-            object key = null;
+            object name = null;
             parameters.Add(new Parameter("TableName", tableName));
-            key = dataLibrary.ExecuteScalar("SELECT name FROM pragma_table_info(@TableName) WHERE pk = 1", parameters);
-            return key == null || key == DBNull.Value ? null : key.ToString();
+            parameters.Add(new Parameter("Column", column));
+            name = dataLibrary.ExecuteScalar("SELECT name FROM pragma_table_info(@TableName) WHERE (@Column IS NULL AND pk = 1) OR name = @Column COLLATE NOCASE", parameters);
+            return name == null || name == DBNull.Value ? null : name.ToString();
         }
 
         /// <summary>
-        /// Writes one row into the table by its key, sets linkColumn (when given) to linkID first and the
-        /// row's key afterwards; a deleted row is deleted from the table. Returns the row's key.
+        /// Writes one row into the table by its key, sets linkColumn (when given and the table has it) to
+        /// linkID first and the row's key afterwards; a deleted row is deleted from the table. Returns the key.
         /// </summary>
         private int SaveRow(string tableName, DataRow drData, string linkColumn, int linkID)
         {
-            string keyColumn = KeyColumn(tableName);
+            string keyColumn = TableColumn(tableName, null);
             int key = 0;
             if (keyColumn == null)
             {
@@ -739,6 +740,10 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
                 key = Convert.ToInt32(drData[keyColumn, DataRowVersion.Original]);
                 Execute("DELETE FROM " + tableName + " WHERE " + keyColumn + " = @Key", new Parameter("Key", key));
                 return key;
+            }
+            if (linkColumn != null && !drData.Table.Columns.Contains(linkColumn) && TableColumn(tableName, linkColumn) != null)
+            {
+                drData.Table.Columns.Add(linkColumn, typeof(long));
             }
             if (linkColumn != null && drData.Table.Columns.Contains(linkColumn))
             {
@@ -774,7 +779,7 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
                     {
                         continue;
                     }
-                    target = ownName && KeyColumn(dtData.TableName) != null ? dtData.TableName : tableName;
+                    target = ownName && TableColumn(dtData.TableName, null) != null ? dtData.TableName : tableName;
                     for (int i = 0; i < dtData.Rows.Count; i++)
                     {
                         int rowKey = SaveRow(target, dtData.Rows[i], masterRow == null ? null : linkColumn, key);
