@@ -619,8 +619,9 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         }
 
         /// <summary>
-        /// Table: one page (PageNo from 1) of policies with CommAmou; Table1: TotaRows. reportType "Received"
-        /// keeps the policies whose commission is in, "Pending" the others, anything else all.
+        /// Table: one page (PageNo from 1; all rows when PageSize is 0) of policies with CommAmou; Table1:
+        /// TotaRows. reportType "Received" keeps the policies whose commission is in, "Pending" the others,
+        /// anything else all.
         /// </summary>
         public DataSet GetCommPoliciesData(int PageNo, int PageSize, string SortBy, string SortOrder, string WhereClause, string reportType)
         {
@@ -630,7 +631,7 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
             {
                 parameters = new Parameters();
                 parameters.Add(new Parameter("ReportType", reportType));
-                parameters.Add(new Parameter("PageSize", PageSize));
+                parameters.Add(new Parameter("PageSize", PageSize > 0 ? PageSize : -1));
                 parameters.Add(new Parameter("Offset", (Math.Max(PageNo, 1) - 1) * PageSize));
                 sql = "SELECT * FROM (SELECT p.PoliID, p.PoliNo, p.InsuID, i.InsuName, p.MembID, m.MembName, p.StartDate, p.EndDate, p.Premium, IFNULL(p.CommAmou, 0) AS CommAmou"
                     + " FROM PoliMast p LEFT JOIN InsuMast i ON i.InsuID = p.InsuID LEFT JOIN MembMast m ON m.MembID = p.MembID)"
