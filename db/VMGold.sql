@@ -9,7 +9,9 @@ CREATE TABLE InsuMast (
 CREATE TABLE ProdMast (
     ProdID INTEGER PRIMARY KEY,
     InsuID INTEGER,
-    ProdName TEXT
+    ProdName TEXT,
+    MultYearCalc TEXT,
+    ProdType TEXT
 );
 
 CREATE TABLE GrouMast (
@@ -21,7 +23,8 @@ CREATE TABLE GrouMast (
 CREATE TABLE MembMast (
     MembID INTEGER PRIMARY KEY,
     GrouID INTEGER,
-    MembName TEXT
+    MembName TEXT,
+    BirtDate TEXT
 );
 
 CREATE TABLE PoliMast (
@@ -70,4 +73,115 @@ CREATE TABLE TPACont (
     PhonNo TEXT,
     MobiNo TEXT,
     EmaiID TEXT
+);
+
+-- Premium calculation: zones, calculation steps, discounts, rates, service tax
+CREATE TABLE ZoneMast (
+    ZoneID INTEGER PRIMARY KEY,
+    ProdID INTEGER,
+    ZoneName TEXT
+);
+
+CREATE TABLE PremCalcStep (
+    PremCalcStepID INTEGER PRIMARY KEY,
+    ProdID INTEGER,
+    StepNo INTEGER,
+    ActiID INTEGER,
+    ApplOn TEXT
+);
+
+CREATE TABLE VoluDeduDisc (
+    VoluDeduDiscID INTEGER PRIMARY KEY,
+    ProdID INTEGER,
+    Deduct REAL,
+    Discount REAL
+);
+
+CREATE TABLE CoPayDisc (
+    CoPayDiscID INTEGER PRIMARY KEY,
+    ProdID INTEGER,
+    CoPay REAL,
+    Discount REAL
+);
+
+CREATE TABLE FamiDisc (
+    FamiDiscID INTEGER PRIMARY KEY,
+    ProdID INTEGER,
+    NoOfMemb INTEGER,
+    Discount REAL
+);
+
+CREATE TABLE DiscOfferMast (
+    DiscOfferID INTEGER PRIMARY KEY,
+    ProdID INTEGER,
+    NoOfYear INTEGER,
+    Discount REAL,
+    DiscOnTota INTEGER
+);
+
+CREATE TABLE IndiPremRate (
+    IndiPremRateID INTEGER PRIMARY KEY,
+    ProdID INTEGER,
+    PlanID INTEGER,
+    ZoneID INTEGER,
+    AgeFrom INTEGER,
+    AgeTo INTEGER,
+    SumInsu REAL,
+    NoOfYear INTEGER,
+    Premium REAL,
+    ServTax REAL
+);
+
+CREATE TABLE FlotPremRate (
+    FlotPremRateID INTEGER PRIMARY KEY,
+    ProdID INTEGER,
+    PlanID INTEGER,
+    ZoneID INTEGER,
+    AgeFrom INTEGER,
+    AgeTo INTEGER,
+    SumInsu REAL,
+    AdulMemb INTEGER,
+    ChilMemb INTEGER,
+    NoOfYear INTEGER,
+    Premium REAL,
+    ServTax REAL
+);
+
+CREATE TABLE HealAddOnRate (
+    HealAddOnRateID INTEGER PRIMARY KEY,
+    AddOnID INTEGER,
+    RateType INTEGER,
+    AgeFrom INTEGER,
+    AgeTo INTEGER,
+    SumInsu REAL,
+    AdulMemb INTEGER,
+    ChilMemb INTEGER,
+    Premium REAL
+);
+
+CREATE TABLE ClaiFreeDisc (
+    ClaiFreeDiscID INTEGER PRIMARY KEY,
+    ProdID INTEGER,
+    AgeFrom INTEGER,
+    AgeTo INTEGER,
+    SumFrom REAL,
+    SumTo REAL,
+    DiscPerYear INTEGER,
+    MaxDisc INTEGER
+);
+
+CREATE TABLE EntrLoad (
+    EntrLoadID INTEGER PRIMARY KEY,
+    ProdID INTEGER,
+    AgeFrom INTEGER,
+    AgeTo INTEGER,
+    SumFrom REAL,
+    SumTo REAL,
+    Load INTEGER
+);
+
+CREATE TABLE ServTaxMast (
+    ServTaxID INTEGER PRIMARY KEY,
+    StartDate TEXT,
+    ServTax REAL
 );

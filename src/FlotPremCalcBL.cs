@@ -87,9 +87,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.NL
 
                 if (dtObj.Rows.Count > 0)
                 {
-                    // Starts at row 1, so the first row returned for the product is never run as a
-                    // step.
-                    for (int i = 1; i < dtObj.Rows.Count; i++)
+                    for (int i = 0; i < dtObj.Rows.Count; i++)
                     {
                         int ActiID = Convert.ToInt32(dtObj.Rows[i]["ActiID"].ToString());
                         string ApplOn = dtObj.Rows[i]["ApplOn"].ToString();

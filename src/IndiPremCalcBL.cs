@@ -1180,10 +1180,10 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.NL
                                     }
                                     else
                                     {
-                                        // Any other type deducts twice the discount from a single
-                                        // premium. Example: 10000 at 5% gives 10000 - 1000 = 9000.
+                                        // Any other type discounts one year's premium and takes it
+                                        // for two years. Example: (10000 - 5% of 10000) x 2 = 19000.
                                         DiscAmt = (Convert.ToDouble(prem) * Discount / 100);
-                                        Premium = Convert.ToDouble(prem) - (DiscAmt * 2);
+                                        Premium = (Convert.ToDouble(prem) - DiscAmt) * 2;
                                         BasicPremium = Convert.ToString(Premium);
                                     }
                                 }

@@ -48,49 +48,152 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
             throw new NotImplementedException();
         }
 
+        /// <summary>
+        /// Insurers that have a health product (ProdMast.ProdType 'H').
+        /// </summary>
         public DataTable GetHealthInsurerList()
         {
-            throw new NotImplementedException();
+            DataTable dtInsurer = null;
+            try
+            {
+                dtInsurer = dataLibrary.ExecuteDataTable("SELECT * FROM InsuMast WHERE InsuID IN (SELECT InsuID FROM ProdMast WHERE ProdType = 'H') ORDER BY InsuName");
+            }
+            catch
+            {
+                throw;
+            }
+            return dtInsurer;
         }
 
+        /// <summary>
+        /// The insurer's health products.
+        /// </summary>
         public DataTable GetProdListByInsurer(string InsuId)
         {
-            throw new NotImplementedException();
+            DataTable dtProduct = null;
+            try
+            {
+                dtProduct = GetDataByID("SELECT * FROM ProdMast WHERE InsuID = @ID AND ProdType = 'H' ORDER BY ProdName", InsuId, null);
+            }
+            catch
+            {
+                throw;
+            }
+            return dtProduct;
         }
 
         public DataTable GetProdListByProdID(string ProdID)
         {
-            throw new NotImplementedException();
+            DataTable dtProduct = null;
+            try
+            {
+                dtProduct = GetDataByID("SELECT * FROM ProdMast WHERE ProdID = @ID", ProdID, null);
+            }
+            catch
+            {
+                throw;
+            }
+            return dtProduct;
         }
 
         public DataTable GetZoneListByProdID(string ProdID)
         {
-            throw new NotImplementedException();
+            DataTable dtZone = null;
+            try
+            {
+                dtZone = GetDataByID("SELECT * FROM ZoneMast WHERE ProdID = @ID ORDER BY ZoneName", ProdID, null);
+            }
+            catch
+            {
+                throw;
+            }
+            return dtZone;
         }
 
+        /// <summary>
+        /// The family discount row for the largest member count not above Num (members).
+        /// </summary>
         public DataTable GetFamilyDiscount(string ProdID, string Num)
         {
-            throw new NotImplementedException();
+            DataTable dtDiscount = null;
+            try
+            {
+                dtDiscount = GetDataByID("SELECT * FROM FamiDisc WHERE ProdID = @ID AND NoOfMemb <= CAST(@Num AS INTEGER) ORDER BY NoOfMemb DESC LIMIT 1", ProdID, Num);
+            }
+            catch
+            {
+                throw;
+            }
+            return dtDiscount;
         }
 
+        /// <summary>
+        /// The product's one-year individual rates for the age Num.
+        /// </summary>
         public DataTable GetIndiPremium1(string ProdID, string Num)
         {
-            throw new NotImplementedException();
+            DataTable dtPremium = null;
+            try
+            {
+                dtPremium = GetDataByID("SELECT * FROM IndiPremRate WHERE ProdID = @ID AND NoOfYear = 1 AND CAST(@Num AS INTEGER) BETWEEN AgeFrom AND AgeTo ORDER BY PlanID, ZoneID, SumInsu", ProdID, Num);
+            }
+            catch
+            {
+                throw;
+            }
+            return dtPremium;
         }
 
+        /// <summary>
+        /// The product's individual rates for a term of Num years.
+        /// </summary>
         public DataTable GetIndiPremium2(string ProdID, string Num)
         {
-            throw new NotImplementedException();
+            DataTable dtPremium = null;
+            try
+            {
+                dtPremium = GetDataByID("SELECT * FROM IndiPremRate WHERE ProdID = @ID AND NoOfYear = CAST(@Num AS INTEGER) ORDER BY PlanID, ZoneID, AgeFrom, SumInsu", ProdID, Num);
+            }
+            catch
+            {
+                throw;
+            }
+            return dtPremium;
         }
 
+        /// <summary>
+        /// The product's multi-year discount row for a term of Num years.
+        /// </summary>
         public DataTable GetIndiDisc(string ProdID, string Num)
         {
-            throw new NotImplementedException();
+            DataTable dtDiscount = null;
+            try
+            {
+                dtDiscount = GetDataByID("SELECT * FROM DiscOfferMast WHERE ProdID = @ID AND NoOfYear = CAST(@Num AS INTEGER)", ProdID, Num);
+            }
+            catch
+            {
+                throw;
+            }
+            return dtDiscount;
         }
 
+        /// <summary>
+        /// The member with Age, the whole years from BirtDate to today.
+        /// </summary>
         public DataTable GetMemberAge(string MembID)
         {
-            throw new NotImplementedException();
+            DataTable dtMember = null;
+            try
+            {
+                dtMember = GetDataByID("SELECT MembID, MembName, BirtDate, CAST(strftime('%Y', 'now', 'localtime') AS INTEGER) - CAST(strftime('%Y', BirtDate) AS INTEGER)"
+                    + " - (strftime('%m-%d', 'now', 'localtime') < strftime('%m-%d', BirtDate)) AS Age FROM MembMast WHERE MembID = @ID", MembID, null);
+            }
+            catch
+            {
+                throw;
+            }
+            return dtMember;
         }
 
         public DataRow GetPoliMasterRow(object primaryKey)
@@ -252,5 +355,18 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         {
             throw new NotImplementedException();
         }
+
+        #region Common Methods
+        /// <summary>
+        /// Runs a query that takes one id as @ID and an optional number as @Num.
+        /// </summary>
+        private DataTable GetDataByID(string sql, string id, string Num)
+        {
+            Parameters parameters = new Parameters();
+            parameters.Add(new Parameter("ID", id));
+            parameters.Add(new Parameter("Num", Num));
+            return dataLibrary.ExecuteDataTable(sql, parameters);
+        }
+        #endregion
     }
 }
