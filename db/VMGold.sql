@@ -180,7 +180,7 @@ CREATE TABLE EntrLoad (
     Load INTEGER
 );
 
-CREATE TABLE ServTaxMast (
+CREATE TABLE IF NOT EXISTS ServTaxMast (
     ServTaxID INTEGER PRIMARY KEY,
     StartDate TEXT,
     ServTax REAL
