@@ -9,7 +9,8 @@ CREATE TABLE InsuMast (
 CREATE TABLE ProdMast (
     ProdID INTEGER PRIMARY KEY,
     InsuID INTEGER,
-    ProdName TEXT
+    ProdName TEXT,
+    PageType TEXT
 );
 
 CREATE TABLE GrouMast (
@@ -21,7 +22,9 @@ CREATE TABLE GrouMast (
 CREATE TABLE MembMast (
     MembID INTEGER PRIMARY KEY,
     GrouID INTEGER,
-    MembName TEXT
+    MembName TEXT,
+    MobiNo TEXT,
+    EmaiID TEXT
 );
 
 CREATE TABLE PoliMast (
@@ -33,7 +36,10 @@ CREATE TABLE PoliMast (
     ProdID INTEGER,
     StartDate TEXT,
     EndDate TEXT,
-    Premium REAL
+    Premium REAL,
+    AgenID INTEGER,
+    IsTemp INTEGER,
+    PrevPoliID INTEGER
 );
 
 CREATE TABLE ClaimMast (
@@ -41,7 +47,10 @@ CREATE TABLE ClaimMast (
     PoliID INTEGER,
     MembID INTEGER,
     ClaimDate TEXT,
-    ClaimAmou REAL
+    ClaimAmou REAL,
+    StatID INTEGER,
+    StatDate TEXT,
+    StatRema TEXT
 );
 
 -- Third-party administrators, surveyors and TPA contacts
@@ -70,4 +79,44 @@ CREATE TABLE TPACont (
     PhonNo TEXT,
     MobiNo TEXT,
     EmaiID TEXT
+);
+
+-- Renewals, claim status, pre-existing diseases, filters, commission rates
+CREATE TABLE ClaimStatMast (
+    StatID INTEGER PRIMARY KEY,
+    StatName TEXT
+);
+
+CREATE TABLE PoliMembDeta (
+    PoliMembID INTEGER PRIMARY KEY,
+    PoliID INTEGER,
+    MembID INTEGER
+);
+
+CREATE TABLE AgenMast (
+    AgenID INTEGER PRIMARY KEY,
+    AgenName TEXT
+);
+
+CREATE TABLE CommRate (
+    CommID INTEGER PRIMARY KEY,
+    InsuID INTEGER,
+    AgenID INTEGER,
+    ProdID INTEGER,
+    CommPerc REAL
+);
+
+CREATE TABLE PreDiseDeta (
+    PreDiseID INTEGER PRIMARY KEY,
+    PoliID INTEGER,
+    MembID INTEGER,
+    DiseName TEXT,
+    CoveDate TEXT
+);
+
+CREATE TABLE MotoSett (
+    MotoSettID INTEGER PRIMARY KEY,
+    ProdID INTEGER,
+    VehiAge INTEGER,
+    Discount REAL
 );

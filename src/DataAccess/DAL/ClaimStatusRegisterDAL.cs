@@ -8,7 +8,8 @@ using Bralerio.AppServices.DataAccess.IDAL.VMGold.NL;
 namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
 {
     /// <summary>
-    /// The SQL of the claim status register.
+    /// The SQL of the claim status register; the group and pre-existing disease look-ups are
+    /// PrediseaseCoverDAL's.
     /// </summary>
     public class ClaimStatusRegisterDAL : PrediseaseCoverDAL, IClaimStatusRegisterDAL
     {
@@ -18,14 +19,56 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         }
         #endregion
 
+        /// <summary>
+        /// Claims dated from dtFrom to dtTo (both inclusive, 'yyyy-MM-dd'), of products whose
+        /// PageType is PageName, with status Statusid. A null or empty argument does not filter.
+        /// </summary>
         public DataTable GetClaimStatusRegister(string dtFrom, string dtTo, string PageName, string Statusid)
         {
-            throw new NotImplementedException();
+            DataTable dtClaim = null;
+            Parameters parameters = null;
+            try
+            {
+                parameters = new Parameters();
+                parameters.Add(new Parameter("FromDate", dtFrom));
+                parameters.Add(new Parameter("ToDate", dtTo));
+                parameters.Add(new Parameter("PageName", PageName));
+                parameters.Add(new Parameter("StatID", Statusid));
+                dtClaim = dataLibrary.ExecuteDataTable("SELECT c.*, s.StatName, p.PoliNo, m.MembName, i.InsuName, pr.ProdName, pr.PageType"
+                    + " FROM ClaimMast c LEFT JOIN ClaimStatMast s ON s.StatID = c.StatID LEFT JOIN PoliMast p ON p.PoliID = c.PoliID LEFT JOIN MembMast m ON m.MembID = c.MembID"
+                    + " LEFT JOIN InsuMast i ON i.InsuID = p.InsuID LEFT JOIN ProdMast pr ON pr.ProdID = p.ProdID"
+                    + " WHERE c.ClaimDate >= ifnull(nullif(@FromDate, ''), '') AND c.ClaimDate <= ifnull(nullif(@ToDate, ''), '9999')"
+                    + " AND ifnull(nullif(@PageName, ''), pr.PageType) IS pr.PageType AND ifnull(nullif(@StatID, ''), c.StatID) IS c.StatID ORDER BY c.ClaimDate, c.ClaimID", parameters);
+            }
+            catch
+            {
+                throw;
+            }
+            return dtClaim;
         }
 
+        /// <summary>
+        /// Parameters: ClaimID, StatID (the new status), StatDate ('yyyy-MM-dd', today when absent)
+        /// and StatRema (remarks). True when the claim is there.
+        /// </summary>
         public bool UpdateClaimStatus(Parameters param)
         {
-            throw new NotImplementedException();
+            bool isUpdated = false;
+            Parameters parameters = null;
+            try
+            {
+                parameters = new Parameters();
+                foreach (string name in new string[] { "ClaimID", "StatID", "StatDate", "StatRema" })
+                {
+                    parameters.Add(new Parameter(name, param[name]));
+                }
+                isUpdated = dataLibrary.ExecuteNonQuery("UPDATE ClaimMast SET StatID = @StatID, StatDate = ifnull(@StatDate, date('now')), StatRema = @StatRema WHERE ClaimID = @ClaimID", parameters) > 0;
+            }
+            catch
+            {
+                throw;
+            }
+            return isUpdated;
         }
     }
 }

@@ -8,12 +8,14 @@ using Bralerio.AppServices.DataAccess.IDAL.VMGold.NL;
 namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
 {
     /// <summary>
-    /// The SQL of commission rates.
+    /// The SQL of commission rates (CommRate: an agent's commission percent on an insurer's product).
     /// </summary>
     public class CommissionRateDAL : ICommissionRateDAL
     {
         #region "Class Variable"
         protected DataLib dataLibrary = null;
+        private const string RateSql = "SELECT c.*, i.InsuName, a.AgenName, p.ProdName FROM CommRate c LEFT JOIN InsuMast i ON i.InsuID = c.InsuID"
+            + " LEFT JOIN AgenMast a ON a.AgenID = c.AgenID LEFT JOIN ProdMast p ON p.ProdID = c.ProdID";
         #endregion
 
         #region constructor
@@ -23,24 +25,101 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         }
         #endregion
 
+        /// <summary>
+        /// Saves every row of the table in one transaction: a row without a CommID is inserted and
+        /// gets its new id, a deleted row is deleted, any other row is updated.
+        /// </summary>
         public bool SaveCommissionRate(DataTable dtCommRate)
         {
-            throw new NotImplementedException();
+            Parameters parameters = null;
+            int commID = 0;
+            try
+            {
+                dataLibrary.BeginTransaction();
+                foreach (DataRow drRate in dtCommRate.Rows)
+                {
+                    if (drRate.RowState == DataRowState.Deleted)
+                    {
+                        parameters = new Parameters();
+                        parameters.Add(new Parameter("CommID", drRate["CommID", DataRowVersion.Original]));
+                        dataLibrary.ExecuteNonQuery("DELETE FROM CommRate WHERE CommID = @CommID", parameters);
+                    }
+                    else
+                    {
+                        commID = dataLibrary.SaveDataRow("CommRate", "CommID", drRate);
+                        if (dtCommRate.Columns.Contains("CommID"))
+                        {
+                            drRate["CommID"] = commID;
+                        }
+                    }
+                }
+                dataLibrary.CommitTransaction();
+            }
+            catch
+            {
+                dataLibrary.RollbackTransaction();
+                throw;
+            }
+            return true;
         }
 
+        /// <summary>
+        /// Table: the rate CommID with its insurer, agent and product names.
+        /// </summary>
         public DataSet GetCommRateDeta(int CommID)
         {
-            throw new NotImplementedException();
+            DataSet dsRate = null;
+            Parameters parameters = null;
+            try
+            {
+                parameters = new Parameters();
+                parameters.Add(new Parameter("CommID", CommID));
+                dsRate = dataLibrary.ExecuteDataSet(RateSql + " WHERE c.CommID = @CommID", parameters);
+            }
+            catch
+            {
+                throw;
+            }
+            return dsRate;
         }
 
         public bool DeleteCommRate(int CommID, int InsuID)
         {
-            throw new NotImplementedException();
+            bool isDeleted = false;
+            Parameters parameters = null;
+            try
+            {
+                parameters = new Parameters();
+                parameters.Add(new Parameter("CommID", CommID));
+                parameters.Add(new Parameter("InsuID", InsuID));
+                isDeleted = dataLibrary.ExecuteNonQuery("DELETE FROM CommRate WHERE CommID = @CommID AND InsuID = @InsuID", parameters) > 0;
+            }
+            catch
+            {
+                throw;
+            }
+            return isDeleted;
         }
 
+        /// <summary>
+        /// Table: the agent's rates on the insurer's products, by product name.
+        /// </summary>
         public DataSet GetCommRateDataByInsuID(int InsuID, int AgenID)
         {
-            throw new NotImplementedException();
+            DataSet dsRate = null;
+            Parameters parameters = null;
+            try
+            {
+                parameters = new Parameters();
+                parameters.Add(new Parameter("InsuID", InsuID));
+                parameters.Add(new Parameter("AgenID", AgenID));
+                dsRate = dataLibrary.ExecuteDataSet(RateSql + " WHERE c.InsuID = @InsuID AND c.AgenID = @AgenID ORDER BY p.ProdName, c.CommID", parameters);
+            }
+            catch
+            {
+                throw;
+            }
+            return dsRate;
         }
     }
 }
