@@ -48,7 +48,7 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
                     + " AND p.StartDate >= ifnull(@FromDate, '') AND p.StartDate <= ifnull(@ToDate, '9999')"
                     + " AND ifnull(@Month, strftime('%m', p.StartDate)) + 0 = strftime('%m', p.StartDate) + 0 AND ifnull(@Year, strftime('%Y', p.StartDate)) + 0 = strftime('%Y', p.StartDate) + 0";
                 dsDrillDown = dataLibrary.ExecuteDataSet("SELECT p.PoliID, p.PoliNo, p.StartDate, p.EndDate, p.Premium, p.MembID, m.MembName, p.GrouID, g.GrouName, p.InsuID, i.InsuName, p.ProdID, pr.ProdName, p.AgenID, a.AgenName"
-                    + where + " ORDER BY p.StartDate, p.PoliID; SELECT count(*) AS PoliCount, ifnull(sum(p.Premium), 0) AS TotPrem" + where, drillParameters);
+                    + where + " ORDER BY p.StartDate, p.PoliID; SELECT count(*) AS PoliCount, total(p.Premium) AS TotPrem" + where, drillParameters);
             }
             catch
             {
