@@ -48,9 +48,9 @@ CREATE TABLE ClaimMast (
     MembID INTEGER,
     ClaimDate TEXT,
     ClaimAmou REAL,
-    StatID INTEGER,
-    StatDate TEXT,
-    StatRema TEXT
+    ClaimStat TEXT,
+    Remarks TEXT,
+    StatDate TEXT
 );
 
 -- Third-party administrators, surveyors and TPA contacts
@@ -82,15 +82,12 @@ CREATE TABLE TPACont (
 );
 
 -- Renewals, claim status, pre-existing diseases, filters, commission rates
-CREATE TABLE ClaimStatMast (
-    StatID INTEGER PRIMARY KEY,
-    StatName TEXT
-);
-
 CREATE TABLE PoliMembDeta (
     PoliMembID INTEGER PRIMARY KEY,
     PoliID INTEGER,
-    MembID INTEGER
+    MembID INTEGER,
+    SumInsu REAL,
+    Premium REAL
 );
 
 CREATE TABLE AgenMast (

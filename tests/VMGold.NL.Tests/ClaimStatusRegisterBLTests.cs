@@ -13,31 +13,30 @@ namespace VMGold.NL.Tests
         public void RegisterPicksClaimsByDatesPageAndStatusAndStatusIsUpdated()
         {
             DataLib dataLib = Seeded();
-            dataLib.ExecuteNonQuery("INSERT INTO ClaimStatMast VALUES (1, 'Intimated'), (2, 'Settled');"
-                + " INSERT INTO ClaimMast (ClaimID, PoliID, MembID, ClaimDate, ClaimAmou, StatID) VALUES (1, 1, 1, '2026-03-01', 500, 1), (2, 1, 2, '2026-03-31', 800, 1),"
-                + " (3, 2, 3, '2026-03-15', 9000, 1), (4, 1, 1, '2026-04-01', 300, 1)");
+            dataLib.ExecuteNonQuery("INSERT INTO ClaimMast (ClaimID, PoliID, MembID, ClaimDate, ClaimAmou, ClaimStat) VALUES (1, 1, 1, '2026-03-01', 500, 'Open'), (2, 1, 2, '2026-03-31', 800, 'Open'),"
+                + " (3, 2, 3, '2026-03-15', 9000, 'Open'), (4, 1, 1, '2026-04-01', 300, 'Open')");
             ClaimStatusRegisterBL claimBL = new ClaimStatusRegisterBL(dataLib);
 
-            DataTable dtMarch = claimBL.GetClaimStatusRegister("2026-03-01", "2026-03-31", "Health", "1");
+            DataTable dtMarch = claimBL.GetClaimStatusRegister("2026-03-01", "2026-03-31", "Health", "Open");
             Assert.Equal(new object[] { 1L, 2L }, new object[] { dtMarch.Rows[0]["ClaimID"], dtMarch.Rows[1]["ClaimID"] });
-            Assert.Equal("Intimated", dtMarch.Rows[0]["StatName"]);
+            Assert.Equal("Asha Mehta", dtMarch.Rows[0]["MembName"]);
             Assert.Equal(4, claimBL.GetClaimStatusRegister().Rows.Count);
             Assert.Equal(3L, One(claimBL.GetClaimStatusRegister(null, null, "Motor", ""))["ClaimID"]);
 
-            Parameters param = new Parameters { new Parameter("ClaimID", 2), new Parameter("StatID", 2), new Parameter("StatDate", "2026-04-10"), new Parameter("StatRema", "paid") };
+            Parameters param = new Parameters { new Parameter("ClaimID", 2), new Parameter("ClaimStat", "Settled"), new Parameter("StatDate", "2026-04-10"), new Parameter("Remarks", "paid") };
             Assert.True(claimBL.UpdateClaimStatus(param));
-            DataRow drSettled = One(claimBL.GetClaimStatusRegister("", "", "", "2"));
-            Assert.Equal("Settled", drSettled["StatName"]);
+            DataRow drSettled = One(claimBL.GetClaimStatusRegister("", "", "", "Settled"));
+            Assert.Equal(2L, drSettled["ClaimID"]);
             Assert.Equal("2026-04-10", drSettled["StatDate"]);
-            Assert.Single(claimBL.GetClaimStatusRegister("2026-03-01", "2026-03-31", "Health", "1").Rows);
-            Assert.False(claimBL.UpdateClaimStatus(new Parameters { new Parameter("ClaimID", 9), new Parameter("StatID", 2) }));
+            Assert.Single(claimBL.GetClaimStatusRegister("2026-03-01", "2026-03-31", "Health", "Open").Rows);
+            Assert.False(claimBL.UpdateClaimStatus(new Parameters { new Parameter("ClaimID", 9), new Parameter("ClaimStat", "Settled") }));
         }
 
         [Fact]
         public void PrediseaseCoverIsReadByGroupPolicyAndSearchAlikeFromEveryFacade()
         {
             DataLib dataLib = Seeded();
-            dataLib.ExecuteNonQuery("INSERT INTO PreDiseDeta VALUES (1, 1, 2, 'Diabetes', '2028-01-10'), (2, 1, 2, 'Asthma', '2029-01-10'), (3, 2, 3, 'Hypertension', '2028-02-05')");
+            dataLib.ExecuteNonQuery("INSERT INTO PreDiseDeta (PreDiseID, PoliID, MembID, DiseName, CoveDate) VALUES (1, 1, 2, 'Diabetes', '2028-01-10'), (2, 1, 2, 'Asthma', '2029-01-10'), (3, 2, 3, 'Hypertension', '2028-02-05')");
             PrediseaseCoverBL coverBL = new PrediseaseCoverBL(dataLib);
 
             Assert.Equal("G01", coverBL.GetGroupCodeList().Rows[0]["GrouCode"]);

@@ -10,19 +10,20 @@ namespace VMGold.NL.Tests
     {
         /// <summary>
         /// Two insurers, products, groups and agents; members 1-3; policies 1-2 numbered, 3 and 4
-        /// temporary (4 renews 2); policy 1 covers members 1 and 2, policy 2 member 3.
+        /// temporary; 4 renews 2 and keeps its number; policy 1 covers members 1 and 2, policy 2 member 3.
         /// </summary>
         internal static DataLib Seeded()
         {
             DataLib dataLib = TestDatabase.Create();
-            dataLib.ExecuteNonQuery("INSERT INTO InsuMast VALUES (1, 'New India'), (2, 'United India');"
-                + " INSERT INTO ProdMast VALUES (1, 1, 'Mediclaim', 'Health'), (2, 2, 'Private Car', 'Motor');"
-                + " INSERT INTO GrouMast VALUES (1, 'G01', 'Mehta Family'), (2, 'G02', 'Rao Family');"
-                + " INSERT INTO MembMast VALUES (1, 1, 'Asha Mehta', '98200', 'asha@mail.in'), (2, 1, 'Ravi Mehta', '98300', 'ravi@mail.in'), (3, 2, 'Kiran Rao', '97100', 'kiran@web.in');"
-                + " INSERT INTO AgenMast VALUES (1, 'Apex Agency'), (2, 'Star Agents');"
-                + " INSERT INTO PoliMast VALUES (1, 'P-100', 1, 1, 1, 1, '2026-01-10', '2027-01-09', 1000, 1, 0, NULL), (2, 'P-200', 3, 2, 2, 2, '2026-02-05', '2027-02-04', 2500, 2, 0, NULL),"
-                + " (3, 'TMP-1', 2, 1, 1, 1, '2026-01-20', '2027-01-19', 700, 1, 1, NULL), (4, 'TMP-2', 3, 2, 2, 2, '2027-02-05', '2028-02-04', 2600, 2, 1, 2);"
-                + " INSERT INTO PoliMembDeta VALUES (1, 1, 1), (2, 1, 2), (3, 2, 3)");
+            dataLib.ExecuteNonQuery("INSERT INTO InsuMast (InsuID, InsuName) VALUES (1, 'New India'), (2, 'United India');"
+                + " INSERT INTO ProdMast (ProdID, InsuID, ProdName, PageType) VALUES (1, 1, 'Mediclaim', 'Health'), (2, 2, 'Private Car', 'Motor');"
+                + " INSERT INTO GrouMast (GrouID, GrouCode, GrouName) VALUES (1, 'G01', 'Mehta Family'), (2, 'G02', 'Rao Family');"
+                + " INSERT INTO MembMast (MembID, GrouID, MembName, MobiNo, EmaiID) VALUES (1, 1, 'Asha Mehta', '98200', 'asha@mail.in'), (2, 1, 'Ravi Mehta', '98300', 'ravi@mail.in'), (3, 2, 'Kiran Rao', '97100', 'kiran@web.in');"
+                + " INSERT INTO AgenMast (AgenID, AgenName) VALUES (1, 'Apex Agency'), (2, 'Star Agents');"
+                + " INSERT INTO PoliMast (PoliID, PoliNo, MembID, GrouID, InsuID, ProdID, StartDate, EndDate, Premium, AgenID, IsTemp, PrevPoliID) VALUES"
+                + " (1, 'P-100', 1, 1, 1, 1, '2026-01-10', '2027-01-09', 1000, 1, 0, NULL), (2, 'P-200', 3, 2, 2, 2, '2026-02-05', '2027-02-04', 2500, 2, 0, NULL),"
+                + " (3, 'TMP-1', 2, 1, 1, 1, '2026-01-20', '2027-01-19', 700, 1, 1, NULL), (4, 'P-200', 3, 2, 2, 2, '2027-02-05', '2028-02-04', 2600, 2, 0, 2);"
+                + " INSERT INTO PoliMembDeta (PoliMembID, PoliID, MembID, SumInsu) VALUES (1, 1, 1, 300000), (2, 1, 2, 200000), (3, 2, 3, 500000)");
             return dataLib;
         }
 
@@ -46,6 +47,7 @@ namespace VMGold.NL.Tests
             Assert.Equal("P-100", dsNotice.Tables["PoliMast"].Rows[0]["PoliNo"]);
             Assert.Equal(2, dsNotice.Tables["PoliMembDeta"].Rows.Count);
             Assert.Equal("Ravi Mehta", dsNotice.Tables["PoliMembDeta"].Rows[1]["MembName"]);
+            Assert.Equal(200000.0, dsNotice.Tables["PoliMembDeta"].Rows[1]["SumInsu"]);
             Assert.Equal("New India", One(dsNotice.Tables["InsuMast"])["InsuName"]);
             Assert.Empty(renewalBL.GetIntimationsForPDF("11").Tables["PoliMast"].Rows);
         }
@@ -56,17 +58,18 @@ namespace VMGold.NL.Tests
             RenewalListBL renewalBL = new RenewalListBL(Seeded());
 
             Assert.Equal(2, renewalBL.GetBulkPoliUpdate().Rows.Count);
-            DataTable dtFound = renewalBL.GetBulkPoliUpdateBySearch("p-2");
-            Assert.Equal(4L, One(dtFound)["PoliID"]);
+            Assert.Equal(4L, One(renewalBL.GetBulkPoliUpdateBySearch("KIRAN"))["PoliID"]);
+            Assert.Equal(3L, One(renewalBL.GetBulkPoliUpdateBySearch("tmp"))["PoliID"]);
             Assert.Empty(renewalBL.GetBulkPoliUpdateBySearch("Asha").Rows);
 
             Assert.False(renewalBL.UpdateRenewdPolinum(3, "P-300"));
             Assert.True(renewalBL.UpdateRenewdPolinum(4, "P-201"));
+            Assert.False(renewalBL.UpdatePoliNoOftemps(4, "P-999"));
             Assert.True(renewalBL.UpdatePoliNoOftemps(3, "P-300"));
-            Assert.False(renewalBL.UpdatePoliNoOftemps(1, "P-999"));
             Assert.Empty(renewalBL.GetBulkPoliUpdate().Rows);
             Assert.Equal("P-300", renewalBL.GetRenewalList("3").Rows[0]["PoliNo"]);
-            Assert.Equal("P-200", renewalBL.GetRenewalList("4").Rows[0]["PrevPoliNo"]);
+            DataRow drRenewal = renewalBL.GetRenewalList("4").Rows[0];
+            Assert.Equal(new object[] { "P-201", "P-200" }, new object[] { drRenewal["PoliNo"], drRenewal["PrevPoliNo"] });
 
             Assert.Equal("Rao Family", One(renewalBL.GetGroupList("2,12"))["GrouName"]);
             Assert.Equal(2, renewalBL.GetMembList("1,3").Rows.Count);

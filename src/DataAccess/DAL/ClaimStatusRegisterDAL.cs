@@ -21,7 +21,7 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
 
         /// <summary>
         /// Claims dated from dtFrom to dtTo (both inclusive, 'yyyy-MM-dd'), of products whose
-        /// PageType is PageName, with status Statusid. A null or empty argument does not filter.
+        /// PageType is PageName, whose ClaimStat is Statusid. A null or empty argument does not filter.
         /// </summary>
         public DataTable GetClaimStatusRegister(string dtFrom, string dtTo, string PageName, string Statusid)
         {
@@ -33,12 +33,12 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
                 parameters.Add(new Parameter("FromDate", dtFrom));
                 parameters.Add(new Parameter("ToDate", dtTo));
                 parameters.Add(new Parameter("PageName", PageName));
-                parameters.Add(new Parameter("StatID", Statusid));
-                dtClaim = dataLibrary.ExecuteDataTable("SELECT c.*, s.StatName, p.PoliNo, m.MembName, i.InsuName, pr.ProdName, pr.PageType"
-                    + " FROM ClaimMast c LEFT JOIN ClaimStatMast s ON s.StatID = c.StatID LEFT JOIN PoliMast p ON p.PoliID = c.PoliID LEFT JOIN MembMast m ON m.MembID = c.MembID"
+                parameters.Add(new Parameter("ClaimStat", Statusid));
+                dtClaim = dataLibrary.ExecuteDataTable("SELECT c.*, p.PoliNo, m.MembName, i.InsuName, pr.ProdName, pr.PageType"
+                    + " FROM ClaimMast c LEFT JOIN PoliMast p ON p.PoliID = c.PoliID LEFT JOIN MembMast m ON m.MembID = c.MembID"
                     + " LEFT JOIN InsuMast i ON i.InsuID = p.InsuID LEFT JOIN ProdMast pr ON pr.ProdID = p.ProdID"
                     + " WHERE c.ClaimDate >= ifnull(nullif(@FromDate, ''), '') AND c.ClaimDate <= ifnull(nullif(@ToDate, ''), '9999')"
-                    + " AND ifnull(nullif(@PageName, ''), pr.PageType) IS pr.PageType AND ifnull(nullif(@StatID, ''), c.StatID) IS c.StatID ORDER BY c.ClaimDate, c.ClaimID", parameters);
+                    + " AND ifnull(nullif(@PageName, ''), pr.PageType) IS pr.PageType AND ifnull(nullif(@ClaimStat, ''), c.ClaimStat) IS c.ClaimStat ORDER BY c.ClaimDate, c.ClaimID", parameters);
             }
             catch
             {
@@ -48,8 +48,8 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         }
 
         /// <summary>
-        /// Parameters: ClaimID, StatID (the new status), StatDate ('yyyy-MM-dd', today when absent)
-        /// and StatRema (remarks). True when the claim is there.
+        /// Parameters: ClaimID, ClaimStat (the new status), StatDate ('yyyy-MM-dd', today when
+        /// absent) and Remarks. True when the claim is there.
         /// </summary>
         public bool UpdateClaimStatus(Parameters param)
         {
@@ -58,11 +58,11 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
             try
             {
                 parameters = new Parameters();
-                foreach (string name in new string[] { "ClaimID", "StatID", "StatDate", "StatRema" })
+                foreach (string name in new string[] { "ClaimID", "ClaimStat", "StatDate", "Remarks" })
                 {
                     parameters.Add(new Parameter(name, param[name]));
                 }
-                isUpdated = dataLibrary.ExecuteNonQuery("UPDATE ClaimMast SET StatID = @StatID, StatDate = ifnull(@StatDate, date('now')), StatRema = @StatRema WHERE ClaimID = @ClaimID", parameters) > 0;
+                isUpdated = dataLibrary.ExecuteNonQuery("UPDATE ClaimMast SET ClaimStat = @ClaimStat, StatDate = ifnull(@StatDate, date('now')), Remarks = @Remarks WHERE ClaimID = @ClaimID", parameters) > 0;
             }
             catch
             {

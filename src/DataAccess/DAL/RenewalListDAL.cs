@@ -9,14 +9,15 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
 {
     /// <summary>
     /// The SQL of renewal lists, bulk policy numbers and motor settings. A policy awaits its number
-    /// while PoliMast.IsTemp = 1; a renewal names the policy it renews in PrevPoliID. A motor
-    /// setting (MotoSett) is a product's renewal discount for a vehicle age in years.
+    /// while it is temporary (IsTemp = 1), or while it renews a policy (PrevPoliID) and its PoliNo
+    /// is empty or still the renewed policy's. A motor setting (MotoSett) is a product's renewal
+    /// discount for a vehicle age in years.
     /// </summary>
     public class RenewalListDAL : IRenewalListDAL
     {
         #region "Class Variable"
         protected DataLib dataLibrary = null;
-        private const string PolicySql = "SELECT p.PoliID, p.PoliNo, p.StartDate, p.EndDate, date(p.EndDate, '+1 day') AS RenewalDate, p.Premium, p.MembID, m.MembName, p.GrouID, g.GrouName, p.InsuID, i.InsuName, p.ProdID, pr.ProdName, p.PrevPoliID, pp.PoliNo AS PrevPoliNo"
+        private const string PolicySql = "SELECT p.PoliID, p.PoliNo, p.StartDate, p.EndDate, date(p.EndDate, '+1 day') AS RenewalDate, p.Premium, p.MembID, m.MembName, p.GrouID, g.GrouName, p.InsuID, i.InsuName, p.ProdID, pr.ProdName, p.IsTemp, p.PrevPoliID, pp.PoliNo AS PrevPoliNo"
             + " FROM PoliMast p LEFT JOIN MembMast m ON m.MembID = p.MembID LEFT JOIN GrouMast g ON g.GrouID = p.GrouID LEFT JOIN InsuMast i ON i.InsuID = p.InsuID"
             + " LEFT JOIN ProdMast pr ON pr.ProdID = p.ProdID LEFT JOIN PoliMast pp ON pp.PoliID = p.PrevPoliID";
         private const string InPoliIds = " WHERE instr(',' || @PoliIds || ',', ',' || p.PoliID || ',') > 0";
@@ -59,7 +60,7 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
                 parameters = new Parameters();
                 parameters.Add(new Parameter("PoliIds", PoliIds));
                 dsNotice = dataLibrary.ExecuteDataSet(PolicySql + InPoliIds + " ORDER BY p.PoliID;"
-                    + " SELECT d.PoliMembID, d.PoliID, d.MembID, m.MembName FROM PoliMembDeta d JOIN PoliMast p ON p.PoliID = d.PoliID LEFT JOIN MembMast m ON m.MembID = d.MembID" + InPoliIds + " ORDER BY d.PoliID, d.PoliMembID;"
+                    + " SELECT d.PoliMembID, d.PoliID, d.MembID, m.MembName, d.SumInsu, d.Premium FROM PoliMembDeta d JOIN PoliMast p ON p.PoliID = d.PoliID LEFT JOIN MembMast m ON m.MembID = d.MembID" + InPoliIds + " ORDER BY d.PoliID, d.PoliMembID;"
                     + " SELECT * FROM InsuMast WHERE InsuID IN (SELECT p.InsuID FROM PoliMast p" + InPoliIds + ")", parameters);
                 dsNotice.Tables[0].TableName = "PoliMast";
                 dsNotice.Tables[1].TableName = "PoliMembDeta";
@@ -77,7 +78,7 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
             DataTable dtPolicy = null;
             try
             {
-                dtPolicy = GetTempPolicies(null);
+                dtPolicy = GetUnnumberedPolicies(null);
             }
             catch
             {
@@ -91,7 +92,7 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
             bool isUpdated = false;
             try
             {
-                isUpdated = UpdateTempPoliNo(PoliID, PoliNum, "");
+                isUpdated = UpdatePoliNo(PoliID, PoliNum, "IsTemp = 1");
             }
             catch
             {
@@ -101,15 +102,15 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         }
 
         /// <summary>
-        /// The policies awaiting a number whose policy number, previous policy number, member,
-        /// group or insurer name contains the term.
+        /// The policies awaiting a number whose policy number, renewed policy's number, member,
+        /// group or insurer name contains the term (any case).
         /// </summary>
         public DataTable GetBulkPoliUpdateBySearch(string term)
         {
             DataTable dtPolicy = null;
             try
             {
-                dtPolicy = GetTempPolicies(term);
+                dtPolicy = GetUnnumberedPolicies(term);
             }
             catch
             {
@@ -119,14 +120,14 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         }
 
         /// <summary>
-        /// Gives a renewal that awaits its number (IsTemp = 1 and a PrevPoliID) the number PoliNum.
+        /// Gives the renewal PoliID (a policy with a PrevPoliID) its number PoliNum.
         /// </summary>
         public bool UpdateRenewdPolinum(int PoliID, string PoliNum)
         {
             bool isUpdated = false;
             try
             {
-                isUpdated = UpdateTempPoliNo(PoliID, PoliNum, " AND PrevPoliID > 0");
+                isUpdated = UpdatePoliNo(PoliID, PoliNum, "PrevPoliID > 0");
             }
             catch
             {
@@ -242,20 +243,20 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         }
 
         #region Common Methods
-        private DataTable GetTempPolicies(string term)
+        private DataTable GetUnnumberedPolicies(string term)
         {
             Parameters parameters = new Parameters();
             parameters.Add(new Parameter("Term", term));
-            return dataLibrary.ExecuteDataTable(PolicySql + " WHERE p.IsTemp = 1 AND (@Term IS NULL OR instr(lower(ifnull(p.PoliNo, '') || '|' || ifnull(pp.PoliNo, '') || '|' || ifnull(m.MembName, '') || '|'"
+            return dataLibrary.ExecuteDataTable(PolicySql + " WHERE (p.IsTemp = 1 OR (p.PrevPoliID > 0 AND ifnull(p.PoliNo, '') IN ('', ifnull(pp.PoliNo, '')))) AND (@Term IS NULL OR instr(lower(ifnull(p.PoliNo, '') || '|' || ifnull(pp.PoliNo, '') || '|' || ifnull(m.MembName, '') || '|'"
                 + " || ifnull(g.GrouName, '') || '|' || ifnull(i.InsuName, '')), lower(@Term)) > 0) ORDER BY p.StartDate, p.PoliID", parameters);
         }
 
-        private bool UpdateTempPoliNo(int PoliID, string PoliNum, string condition)
+        private bool UpdatePoliNo(int PoliID, string PoliNum, string condition)
         {
             Parameters parameters = new Parameters();
             parameters.Add(new Parameter("PoliID", PoliID));
             parameters.Add(new Parameter("PoliNo", PoliNum));
-            return dataLibrary.ExecuteNonQuery("UPDATE PoliMast SET PoliNo = @PoliNo, IsTemp = 0 WHERE PoliID = @PoliID AND IsTemp = 1" + condition, parameters) > 0;
+            return dataLibrary.ExecuteNonQuery("UPDATE PoliMast SET PoliNo = @PoliNo, IsTemp = 0 WHERE PoliID = @PoliID AND " + condition, parameters) > 0;
         }
 
         private DataTable GetByIdList(string table, string keyColumn, string ids)
