@@ -49,7 +49,7 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
 
         /// <summary>
         /// Parameters: ClaimID, ClaimStat (the new status), StatDate ('yyyy-MM-dd', today when
-        /// absent) and Remarks. True when the claim is there.
+        /// absent) and Remarks (kept when absent). True when the claim is there.
         /// </summary>
         public bool UpdateClaimStatus(Parameters param)
         {
@@ -62,7 +62,7 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
                 {
                     parameters.Add(new Parameter(name, param[name]));
                 }
-                isUpdated = dataLibrary.ExecuteNonQuery("UPDATE ClaimMast SET ClaimStat = @ClaimStat, StatDate = ifnull(@StatDate, date('now')), Remarks = @Remarks WHERE ClaimID = @ClaimID", parameters) > 0;
+                isUpdated = dataLibrary.ExecuteNonQuery("UPDATE ClaimMast SET ClaimStat = @ClaimStat, StatDate = ifnull(@StatDate, date('now')), Remarks = ifnull(@Remarks, Remarks) WHERE ClaimID = @ClaimID", parameters) > 0;
             }
             catch
             {
