@@ -16,7 +16,8 @@ CREATE TABLE ProdMast (
     InsuID INTEGER,
     ProdName TEXT,
     MultYearCalc TEXT,
-    ProdType TEXT
+    ProdType TEXT,
+    PageType TEXT
 );
 
 CREATE TABLE GrouMast (
@@ -53,7 +54,10 @@ CREATE TABLE PoliMast (
     Premium REAL,
     CommAmou REAL,
     Renewed INTEGER,
-    HealReviDate TEXT
+    HealReviDate TEXT,
+    AgenID INTEGER,
+    IsTemp INTEGER,
+    PrevPoliID INTEGER
 );
 
 CREATE TABLE ClaimMast (
@@ -64,7 +68,8 @@ CREATE TABLE ClaimMast (
     ClaimAmou REAL,
     ClaimNo TEXT,
     ClaimStat TEXT,
-    Remarks TEXT
+    Remarks TEXT,
+    StatDate TEXT
 );
 
 -- Third-party administrators, surveyors and TPA contacts
@@ -303,4 +308,32 @@ CREATE TABLE ServTaxMast (
     ServTaxID INTEGER PRIMARY KEY,
     StartDate TEXT,
     ServTax REAL
+);
+
+CREATE TABLE AgenMast (
+    AgenID INTEGER PRIMARY KEY,
+    AgenName TEXT
+);
+
+CREATE TABLE CommRate (
+    CommID INTEGER PRIMARY KEY,
+    InsuID INTEGER,
+    AgenID INTEGER,
+    ProdID INTEGER,
+    CommPerc REAL
+);
+
+CREATE TABLE PreDiseDeta (
+    PreDiseID INTEGER PRIMARY KEY,
+    PoliID INTEGER,
+    MembID INTEGER,
+    DiseName TEXT,
+    CoveDate TEXT
+);
+
+CREATE TABLE MotoSett (
+    MotoSettID INTEGER PRIMARY KEY,
+    ProdID INTEGER,
+    VehiAge INTEGER,
+    Discount REAL
 );
