@@ -24,7 +24,8 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         #endregion
 
         /// <summary>
-        /// The row's PoliMast columns go to PoliMast (a new policy when it has no PoliID), its vehicle columns to the policy's MotoPoliDeta row.
+        /// The row's PoliMast columns go to PoliMast (a new policy when it has no PoliID), its
+        /// vehicle columns to the policy's MotoPoliDeta row.
         /// </summary>
         public bool SaveMotorPolicyData(DataRow masterRow)
         {
@@ -135,7 +136,8 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         }
 
         /// <summary>
-        /// Table: the OD rate (ODRate, percent of IDV) for the vehicle type, zone, age band and CC band latest in force at StartDate; Table1: the liability premium likewise.
+        /// Table: the OD rate (ODRate, percent of IDV) for the vehicle type, zone, age band and CC
+        /// band latest in force at StartDate; Table1: the liability premium likewise.
         /// </summary>
         public DataSet GetBasicODPremium(decimal VehicleAge, string VehiTypeID, string Zone, string CC, string StartDate)
         {
@@ -155,7 +157,8 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         }
 
         /// <summary>
-        /// The row as in SaveMotorPolicyData under PolicyId (0 = a new policy); each table of the set (PoliPremLoadDisc, PoliAddOnDeta, ...) replaces the policy's rows in its TableName.
+        /// The row as in SaveMotorPolicyData under PolicyId (0 = a new policy); each table of the
+        /// set (PoliPremLoadDisc, PoliAddOnDeta, ...) replaces the policy's rows in its TableName.
         /// </summary>
         public bool SaveMOtorPolicyDetails(DataRow datarow, DataSet dataset, int PolicyId)
         {
@@ -171,7 +174,8 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         }
 
         /// <summary>
-        /// Table: the policy with its vehicle and VehiAge; Table1: its loadings and discounts; Table2: its add-ons.
+        /// Table: the policy with its vehicle and VehiAge; Table1: its loadings and discounts;
+        /// Table2: its add-ons.
         /// </summary>
         public DataSet GetMotorPolicy(int PolicyId)
         {
@@ -283,7 +287,8 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         }
 
         /// <summary>
-        /// As GetMotorPolicy with VehiAge at RiskDate, the policy only when RiskDate is within its period; Table3: the service tax in force at RiskDate.
+        /// As GetMotorPolicy with VehiAge at RiskDate, the policy only when RiskDate is within its
+        /// period; Table3: the service tax in force at RiskDate.
         /// </summary>
         public DataSet GetMotorRelatedDetails(int PolicyId, string RiskDate)
         {
@@ -301,7 +306,8 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         }
 
         /// <summary>
-        /// The master row into PoliMast; each table of the set (UNPoliDeta, ...) replaces the policy's rows in its TableName.
+        /// The master row into PoliMast; each table of the set (UNPoliDeta, ...) replaces the
+        /// policy's rows in its TableName.
         /// </summary>
         public bool SaveUNPolicyDetail(DataRow masterRow, DataSet detailData)
         {
@@ -446,7 +452,8 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         }
 
         /// <summary>
-        /// The add-ons of the insurer and vehicle type with their Rate for the segment and age; IsSaved = 1 (with PoliAddOnID, Premium) for those on the policy.
+        /// The add-ons of the insurer and vehicle type with their Rate for the segment and age;
+        /// IsSaved = 1 (with PoliAddOnID, Premium) for those on the policy.
         /// </summary>
         public DataTable GetSavedAddOns(int PoliID, int InsuID, int VehiTypeID, int Segment, int VehiAge)
         {
@@ -463,7 +470,8 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         }
 
         /// <summary>
-        /// The member's policies of the product other than PoliID: RecoType 1 gives the temporary ones (quotes) not yet made into a policy, any other value the policies.
+        /// The member's policies of the product other than PoliID: RecoType 1 gives the temporary
+        /// ones (quotes) not yet made into a policy, any other value the policies.
         /// </summary>
         public DataTable GetQuoteAndPreviousPolicy(int ProdID, int RecoType, int MembID, int PoliID)
         {
@@ -498,7 +506,8 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         }
 
         /// <summary>
-        /// Writes the row (PoliID of a temporary policy) over that quote and makes it a policy; false when it is not a quote.
+        /// Writes the row (PoliID of a temporary policy) over that quote and makes it a policy;
+        /// false when it is not a quote.
         /// </summary>
         public bool UpdateQuoteToPolicy(DataRow datarow)
         {
@@ -532,24 +541,26 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         }
 
         /// <summary>
-        /// A new policy from the quote row (its PoliID becomes QuotID), with the loadings given and the quote's add-ons.
+        /// A new policy from the quote row (its PoliID becomes QuotID), with the loadings given and
+        /// the quote's add-ons.
         /// </summary>
         public bool NewMotorPolicyDetailsFromQuote(DataRow datarow, DataTable dtPoliPremLoadDisc)
         {
             DataSet dsDetail = new DataSet();
-            DataTable dtLoadDisc = null;
+            DataTable dtDetail = null;
             int poliID = 0;
             try
             {
                 if (dtPoliPremLoadDisc != null)
                 {
-                    dtLoadDisc = dtPoliPremLoadDisc.Copy();
-                    dtLoadDisc.TableName = "PoliPremLoadDisc";
-                    dsDetail.Tables.Add(dtLoadDisc);
+                    dtDetail = dtPoliPremLoadDisc.Copy();
+                    dtDetail.TableName = "PoliPremLoadDisc";
+                    dsDetail.Tables.Add(dtDetail);
                 }
+                dtDetail = dataLibrary.ExecuteDataTable("SELECT AddOnID, Rate, Premium FROM PoliAddOnDeta WHERE PoliID = @PoliID", NewParameters("PoliID", datarow["PoliID"])).Copy();
+                dtDetail.TableName = "PoliAddOnDeta";
+                dsDetail.Tables.Add(dtDetail);
                 poliID = SavePolicy(datarow, DBNull.Value, true, dsDetail, "QuotID", datarow["PoliID"], "IsTemp", 0);
-                dataLibrary.ExecuteNonQuery("INSERT INTO PoliAddOnDeta (PoliID, AddOnID, Rate, Premium) SELECT @PoliID, AddOnID, Rate, Premium FROM PoliAddOnDeta WHERE PoliID = @QuotID",
-                    NewParameters("PoliID", poliID, "QuotID", datarow["PoliID"]));
             }
             catch
             {
@@ -679,7 +690,8 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         }
 
         /// <summary>
-        /// An AddOnMast table's first row is saved under AddOnID (0 = new); every other table (AddOnRate) replaces that add-on's rows in its TableName.
+        /// An AddOnMast table's first row is saved under AddOnID (0 = new); every other table
+        /// (AddOnRate) replaces that add-on's rows in its TableName.
         /// </summary>
         public bool SaveAddOnDetails(int AddOnID, DataSet dsAddOnDeta)
         {
@@ -784,7 +796,8 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         }
 
         /// <summary>
-        /// Table: the add-ons of the insurer and vehicle type with their Rate for the segment and vehicle age.
+        /// Table: the add-ons of the insurer and vehicle type with their Rate for the segment and
+        /// vehicle age.
         /// </summary>
         public DataSet GetAddonsByInsuAndVehiType(int InsuID, int VehiTypeID, int VehiAge, string Segment)
         {
@@ -850,7 +863,8 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         }
 
         /// <summary>
-        /// Deletes the claim of the policy with its documents; one row: Deleted (claims deleted), ClaimCount (claims left on the policy).
+        /// Deletes the claim of the policy with its documents; one row: Deleted (claims deleted),
+        /// ClaimCount (claims left on the policy).
         /// </summary>
         public DataTable DeleteClaimDetails(int ClaimID, int PoliID)
         {
