@@ -83,7 +83,7 @@ CREATE TABLE TPACont (
     EmaiID TEXT
 );
 
--- Motor policies I: vehicles, rates, loadings and discounts, add-ons, claims, endorsements (ServTaxMast as in the premium part)
+-- Motor policies I: vehicles, rates, loadings and discounts, add-ons, claims, endorsements (ServTaxMast as in the premium part, PoliEndo as in the company part, PoliMembDeta shared)
 CREATE TABLE VehiTypeMast (
     VehiTypeID INTEGER PRIMARY KEY,
     VehiTypeName TEXT
@@ -205,13 +205,19 @@ CREATE TABLE PoliAddOnDeta (
     Premium REAL
 );
 
-CREATE TABLE PoliEndoDeta (
-    PoliEndoID INTEGER PRIMARY KEY,
+CREATE TABLE IF NOT EXISTS PoliEndo (
+    EndoID INTEGER PRIMARY KEY,
     PoliID INTEGER,
     EndoNo TEXT,
     EndoDate TEXT,
     EndoDesc TEXT,
     Premium REAL
+);
+
+CREATE TABLE IF NOT EXISTS PoliMembDeta (
+    PoliMembID INTEGER PRIMARY KEY,
+    PoliID INTEGER,
+    MembID INTEGER
 );
 
 CREATE TABLE UNPoliDeta (

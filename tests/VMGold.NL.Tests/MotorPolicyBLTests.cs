@@ -107,7 +107,7 @@ namespace VMGold.NL.Tests
             Assert.True(motorBL.SaveSegmentDetails(segment));
             Assert.True(motorBL.SaveEndorseMentDetails(poliID, Table("Endorsements", "EndoNo,EndoDesc", "E1", "Address", "E2", "Colour")));
             Assert.True(motorBL.SaveEndorseMentDetails(poliID, Table("Endorsements", "EndoNo,EndoDesc", "E1", "Address")));
-            Assert.Equal(1L, dataLib.ExecuteScalar("SELECT COUNT(*) FROM PoliEndoDeta"));
+            Assert.Equal(1L, dataLib.ExecuteScalar("SELECT COUNT(*) FROM PoliEndo"));
 
             DataSet dsRisk = motorBL.GetMotorRelatedDetails(poliID, "2025-01-01");
             Assert.Equal(4.0, dsRisk.Tables[0].Rows[0]["VehiAge"]);
@@ -115,9 +115,10 @@ namespace VMGold.NL.Tests
             Assert.Equal(18.0, dsRisk.Tables[3].Rows[0]["ServTax"]);
             Assert.Empty(motorBL.GetMotorRelatedDetails(poliID, "2026-01-01").Tables[0].Rows);
 
+            dataLib.ExecuteNonQuery("INSERT INTO PoliMembDeta (PoliID, MembID) VALUES (" + poliID + ", 4)");
             Assert.True(motorBL.DeleteNonLifePolicyByPoliID(poliID));
             Assert.Empty(motorBL.GetMotorPolicy(poliID).Tables[0].Rows);
-            Assert.Equal(0L, dataLib.ExecuteScalar("SELECT (SELECT COUNT(*) FROM PoliPremLoadDisc) + (SELECT COUNT(*) FROM MotoPoliDeta) + (SELECT COUNT(*) FROM PoliEndoDeta)"));
+            Assert.Equal(0L, dataLib.ExecuteScalar("SELECT (SELECT COUNT(*) FROM PoliPremLoadDisc) + (SELECT COUNT(*) FROM MotoPoliDeta) + (SELECT COUNT(*) FROM PoliEndo) + (SELECT COUNT(*) FROM PoliMembDeta)"));
             Assert.False(motorBL.DeleteNonLifePolicyByPoliID(poliID));
         }
 

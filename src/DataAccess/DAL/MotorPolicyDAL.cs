@@ -606,7 +606,7 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
             bool isDeleted = false;
             try
             {
-                isDeleted = DeleteByKey("PoliID", PolicyId, "PoliAddOnDeta", "PoliPremLoadDisc", "PoliEndoDeta", "UNPoliDeta", "MotoPoliDeta", "PoliMast") > 0;
+                isDeleted = DeleteByKey("PoliID", PolicyId, "PoliAddOnDeta", "PoliPremLoadDisc", "PoliEndo", "PoliMembDeta", "UNPoliDeta", "MotoPoliDeta", "PoliMast") > 0;
             }
             catch
             {
@@ -656,14 +656,14 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         }
 
         /// <summary>
-        /// The table's rows that are not deleted replace the policy's endorsements (PoliEndoDeta).
+        /// The table's rows that are not deleted replace the policy's endorsements (PoliEndo).
         /// </summary>
         public bool SaveEndorseMentDetails(int PoliId, DataTable dtEndorments)
         {
             try
             {
                 dataLibrary.BeginTransaction();
-                SaveDetailTable(dtEndorments, "PoliEndoDeta", "PoliID", PoliId);
+                SaveDetailTable(dtEndorments, "PoliEndo", "PoliID", PoliId);
                 dataLibrary.CommitTransaction();
             }
             catch
