@@ -57,7 +57,13 @@ CREATE TABLE PoliMast (
     HealReviDate TEXT,
     AgenID INTEGER,
     IsTemp INTEGER,
-    PrevPoliID INTEGER
+    PrevPoliID INTEGER,
+    QuotID INTEGER,
+    RenewalNo TEXT,
+    ODPrem REAL,
+    LiabPrem REAL,
+    ServTax REAL,
+    NetPrem REAL
 );
 
 CREATE TABLE ClaimMast (
@@ -69,7 +75,9 @@ CREATE TABLE ClaimMast (
     ClaimNo TEXT,
     ClaimStat TEXT,
     Remarks TEXT,
-    StatDate TEXT
+    StatDate TEXT,
+    SurvID INTEGER,
+    LossDesc TEXT
 );
 
 -- Third-party administrators, surveyors and TPA contacts
@@ -336,4 +344,136 @@ CREATE TABLE MotoSett (
     ProdID INTEGER,
     VehiAge INTEGER,
     Discount REAL
+);
+
+-- Motor policies I: vehicles, rates, loadings and discounts, add-ons, claims
+CREATE TABLE VehiTypeMast (
+    VehiTypeID INTEGER PRIMARY KEY,
+    VehiTypeName TEXT
+);
+
+CREATE TABLE VehiMast (
+    VehiID INTEGER PRIMARY KEY,
+    VehiTypeID INTEGER,
+    VehiName TEXT,
+    CC INTEGER,
+    SeatCap INTEGER,
+    FuelType TEXT
+);
+
+CREATE TABLE MotoPoliDeta (
+    MotoPoliID INTEGER PRIMARY KEY,
+    PoliID INTEGER,
+    VehiTypeID INTEGER,
+    RegiNo TEXT,
+    VehiID INTEGER,
+    RegiDate TEXT,
+    Zone TEXT,
+    CC INTEGER,
+    IDV REAL,
+    Segment INTEGER
+);
+
+CREATE TABLE ODRateMast (
+    ODRateID INTEGER PRIMARY KEY,
+    VehiTypeID INTEGER,
+    Zone TEXT,
+    AgeFrom REAL,
+    AgeTo REAL,
+    CCFrom INTEGER,
+    CCTo INTEGER,
+    StartDate TEXT,
+    ODRate REAL
+);
+
+CREATE TABLE LiabPremMast (
+    LiabPremID INTEGER PRIMARY KEY,
+    VehiTypeID INTEGER,
+    CCFrom INTEGER,
+    CCTo INTEGER,
+    StartDate TEXT,
+    Premium REAL
+);
+
+CREATE TABLE NCBMast (
+    NCBID INTEGER PRIMARY KEY,
+    NoOfYear INTEGER,
+    Discount REAL
+);
+
+CREATE TABLE VoluDeduMast (
+    VoluDeduID INTEGER PRIMARY KEY,
+    VehiTypeID INTEGER,
+    DeduAmou INTEGER,
+    Discount REAL
+);
+
+CREATE TABLE DepreRateMast (
+    DepreRateID INTEGER PRIMARY KEY,
+    AgeFrom REAL,
+    AgeTo REAL,
+    DepreRate REAL
+);
+
+CREATE TABLE LoadDiscMast (
+    LoadDiscID INTEGER PRIMARY KEY,
+    LoadDesc TEXT,
+    LoadType TEXT
+);
+
+CREATE TABLE LoadDiscRate (
+    LoadDiscRateID INTEGER PRIMARY KEY,
+    LoadDiscID INTEGER,
+    ValuFrom REAL,
+    ValuTo REAL,
+    Rate REAL
+);
+
+CREATE TABLE PoliPremLoadDisc (
+    PoliPremLoadDiscID INTEGER PRIMARY KEY,
+    PoliID INTEGER,
+    LoadDiscID INTEGER,
+    Rate REAL,
+    Amou REAL
+);
+
+CREATE TABLE AddOnMast (
+    AddOnID INTEGER PRIMARY KEY,
+    InsuID INTEGER,
+    ProdID INTEGER,
+    VehiTypeID INTEGER,
+    AddOnName TEXT
+);
+
+CREATE TABLE AddOnRate (
+    AddOnRateID INTEGER PRIMARY KEY,
+    AddOnID INTEGER,
+    Segment INTEGER,
+    AgeFrom REAL,
+    AgeTo REAL,
+    Rate REAL
+);
+
+CREATE TABLE PoliAddOnDeta (
+    PoliAddOnID INTEGER PRIMARY KEY,
+    PoliID INTEGER,
+    AddOnID INTEGER,
+    Rate REAL,
+    Premium REAL
+);
+
+CREATE TABLE UNPoliDeta (
+    UNPoliDetaID INTEGER PRIMARY KEY,
+    PoliID INTEGER,
+    PersCate TEXT,
+    NoOfPers INTEGER,
+    SumInsu REAL,
+    Premium REAL
+);
+
+CREATE TABLE ClaimDocu (
+    ClaimDocuID INTEGER PRIMARY KEY,
+    ClaimID INTEGER,
+    DocuName TEXT,
+    RecvDate TEXT
 );
