@@ -318,6 +318,7 @@ CREATE TABLE ServTaxMast (
     ServTax REAL
 );
 
+-- Renewals, claim status, pre-existing diseases, filters, commission rates
 CREATE TABLE AgenMast (
     AgenID INTEGER PRIMARY KEY,
     AgenName TEXT
