@@ -3,13 +3,17 @@
 -- Masters shared by the policy, claim and premium parts
 CREATE TABLE InsuMast (
     InsuID INTEGER PRIMARY KEY,
-    InsuName TEXT
+    InsuName TEXT,
+    ShorName TEXT,
+    IsOwnAgen INTEGER
 );
 
 CREATE TABLE ProdMast (
     ProdID INTEGER PRIMARY KEY,
     InsuID INTEGER,
-    ProdName TEXT
+    ProdName TEXT,
+    ProdCateID INTEGER,
+    PageType TEXT
 );
 
 CREATE TABLE GrouMast (
@@ -21,7 +25,13 @@ CREATE TABLE GrouMast (
 CREATE TABLE MembMast (
     MembID INTEGER PRIMARY KEY,
     GrouID INTEGER,
-    MembName TEXT
+    MembName TEXT,
+    Addr TEXT,
+    City TEXT,
+    PhonNo TEXT,
+    MobiNo TEXT,
+    EmaiID TEXT,
+    CustType TEXT
 );
 
 CREATE TABLE PoliMast (
@@ -33,7 +43,15 @@ CREATE TABLE PoliMast (
     ProdID INTEGER,
     StartDate TEXT,
     EndDate TEXT,
-    Premium REAL
+    Premium REAL,
+    SumInsu REAL,
+    PrevPoliID INTEGER,
+    IsTemp INTEGER,
+    ChanName TEXT,
+    AgenID INTEGER,
+    SalesExecID INTEGER,
+    DispDate TEXT,
+    RegiRema TEXT
 );
 
 CREATE TABLE ClaimMast (
@@ -70,4 +88,67 @@ CREATE TABLE TPACont (
     PhonNo TEXT,
     MobiNo TEXT,
     EmaiID TEXT
+);
+
+-- Motor policies II: renewals, reports, policy register and pickers
+CREATE TABLE PoliMembDeta (
+    PoliMembID INTEGER PRIMARY KEY,
+    PoliID INTEGER,
+    MembID INTEGER,
+    SumInsu REAL,
+    Premium REAL
+);
+
+CREATE TABLE VehiTypeMast (
+    VehiTypeID INTEGER PRIMARY KEY,
+    VehiTypeName TEXT
+);
+
+CREATE TABLE MotoPoliDeta (
+    MotoPoliID INTEGER PRIMARY KEY,
+    PoliID INTEGER,
+    VehiTypeID INTEGER,
+    RegiNo TEXT
+);
+
+CREATE TABLE LoadDiscMast (
+    LoadDiscID INTEGER PRIMARY KEY,
+    LoadDesc TEXT
+);
+
+CREATE TABLE PoliPremLoadDisc (
+    PoliPremLoadDiscID INTEGER PRIMARY KEY,
+    PoliID INTEGER,
+    LoadDiscID INTEGER
+);
+
+CREATE TABLE AddOnMast (
+    AddOnID INTEGER PRIMARY KEY,
+    InsuID INTEGER,
+    ProdID INTEGER,
+    VehiTypeID INTEGER,
+    AddOnName TEXT
+);
+
+CREATE TABLE PoliAddOnDeta (
+    PoliAddOnID INTEGER PRIMARY KEY,
+    PoliID INTEGER,
+    AddOnID INTEGER
+);
+
+CREATE TABLE AgenMast (
+    AgenID INTEGER PRIMARY KEY,
+    AgenName TEXT
+);
+
+CREATE TABLE UserMast (
+    UserID INTEGER PRIMARY KEY,
+    UserName TEXT,
+    SignText TEXT,
+    IsSalesExec INTEGER
+);
+
+CREATE TABLE ProdCateMast (
+    ProdCateID INTEGER PRIMARY KEY,
+    ProdCateName TEXT
 );
