@@ -502,7 +502,7 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
             {
                 dsReport = GetPolicyReport(PolicyId, MotorPage, ByPoli + (from == "Quote" ? " AND p.IsTemp = 1" : ""), true);
                 parameters = new Parameters { new Parameter("UserID", UserId) };
-                dtUser = dataLibrary.ExecuteDataTable("SELECT UserID, UserName, SignText FROM UserMast WHERE UserID = @UserID", parameters);
+                dtUser = dataLibrary.ExecuteDataTable("SELECT UserID, UserName, SignText FROM UserMast WHERE UserID = @UserID", parameters).Copy();
                 dtUser.TableName = "Table" + dsReport.Tables.Count;
                 dsReport.Tables.Add(dtUser);
             }
@@ -741,8 +741,7 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
                         dtPoli.Columns.Remove(column);
                     }
                 }
-                dsRenewal = new DataSet();
-                dsRenewal.Tables.Add(dtPoli);
+                dsRenewal = dtPoli.DataSet;
             }
             catch
             {
