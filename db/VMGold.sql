@@ -4,7 +4,7 @@
 CREATE TABLE InsuMast (
     InsuID INTEGER PRIMARY KEY,
     InsuName TEXT,
-    ShorName TEXT,
+    InsuCode TEXT,
     IsOwnAgen INTEGER
 );
 
@@ -12,8 +12,8 @@ CREATE TABLE ProdMast (
     ProdID INTEGER PRIMARY KEY,
     InsuID INTEGER,
     ProdName TEXT,
-    ProdCateID INTEGER,
-    PageType TEXT
+    PageType TEXT,
+    ProdCateID INTEGER
 );
 
 CREATE TABLE GrouMast (
@@ -27,8 +27,6 @@ CREATE TABLE MembMast (
     GrouID INTEGER,
     MembName TEXT,
     Addr TEXT,
-    City TEXT,
-    PhonNo TEXT,
     MobiNo TEXT,
     EmaiID TEXT,
     CustType TEXT
@@ -44,11 +42,11 @@ CREATE TABLE PoliMast (
     StartDate TEXT,
     EndDate TEXT,
     Premium REAL,
-    SumInsu REAL,
+    IsTemp INTEGER DEFAULT 0,
     PrevPoliID INTEGER,
-    IsTemp INTEGER,
-    ChanName TEXT,
     AgenID INTEGER,
+    SumInsu REAL,
+    ChanName TEXT,
     SalesExecID INTEGER,
     DispDate TEXT,
     RegiRema TEXT

@@ -14,23 +14,23 @@ namespace VMGold.NL.Tests
         // Meena a floater (102, due June, IFA 5, channel Bank) and no e-mail.
         private MotorPolicyBL Seed()
         {
-            dataLib.ExecuteNonQuery(@"INSERT INTO InsuMast VALUES (1, 'Star Health', 'STAR', 1), (2, 'Tata AIG', 'TATA', 0);
-                INSERT INTO ProdCateMast VALUES (1, 'Health'), (2, 'Motor');
-                INSERT INTO ProdMast VALUES (10, 1, 'Family Optima', 1, 'Floater'), (11, 1, 'Star Indi', 1, 'Individual'), (20, 2, 'Private Car', 2, 'Motor');
+            dataLib.ExecuteNonQuery(@"INSERT INTO InsuMast (InsuID, InsuName, InsuCode, IsOwnAgen) VALUES (1, 'Star Health', 'STAR', 1), (2, 'Tata AIG', 'TATA', 0);
+                INSERT INTO ProdCateMast (ProdCateID, ProdCateName) VALUES (1, 'Health'), (2, 'Motor');
+                INSERT INTO ProdMast (ProdID, InsuID, ProdName, PageType, ProdCateID) VALUES (10, 1, 'Family Optima', 'Floater', 1), (11, 1, 'Star Indi', 'Individual', 1), (20, 2, 'Private Car', 'Motor', 2);
                 INSERT INTO MembMast (MembID, MembName, Addr, MobiNo, EmaiID, CustType) VALUES (1, 'Ravi', 'MG Road', '98200', 'ravi@x.in', 'Individual'), (2, 'Meena', 'Camp', '98300', NULL, 'Corporate'), (3, 'Kiran', NULL, NULL, NULL, NULL);
-                INSERT INTO AgenMast VALUES (5, 'Sunil');
-                INSERT INTO UserMast VALUES (7, 'Asha', 'Regards, Asha', 1);
+                INSERT INTO AgenMast (AgenID, AgenName) VALUES (5, 'Sunil');
+                INSERT INTO UserMast (UserID, UserName, SignText, IsSalesExec) VALUES (7, 'Asha', 'Regards, Asha', 1);
                 INSERT INTO PoliMast (PoliID, PoliNo, MembID, InsuID, ProdID, StartDate, EndDate, Premium, SumInsu, AgenID, ChanName) VALUES
                     (100, 'MOT/1', 1, 2, 20, '2025-06-15', '2026-06-14', 12000, 400000, 5, 'Direct'),
                     (101, 'HLT/1', 1, 1, 11, '2025-06-01', '2026-05-31', 8000, 300000, NULL, 'Direct'),
                     (102, 'HLT/2', 2, 1, 10, '2025-07-01', '2026-06-30', 15000, 500000, 5, 'Bank');
-                INSERT INTO VehiTypeMast VALUES (3, 'Car');
-                INSERT INTO MotoPoliDeta VALUES (1, 100, 3, 'MH12AB1234');
-                INSERT INTO LoadDiscMast VALUES (4, 'NCB');
-                INSERT INTO PoliPremLoadDisc VALUES (1, 100, 4);
-                INSERT INTO AddOnMast VALUES (9, 2, 20, 3, 'Zero Dep');
-                INSERT INTO PoliAddOnDeta VALUES (1, 100, 9);
-                INSERT INTO PoliMembDeta VALUES (1, 101, 1, 300000, 5000), (2, 101, 3, 200000, 3000), (3, 102, 2, 500000, 15000);");
+                INSERT INTO VehiTypeMast (VehiTypeID, VehiTypeName) VALUES (3, 'Car');
+                INSERT INTO MotoPoliDeta (MotoPoliID, PoliID, VehiTypeID, RegiNo) VALUES (1, 100, 3, 'MH12AB1234');
+                INSERT INTO LoadDiscMast (LoadDiscID, LoadDesc) VALUES (4, 'NCB');
+                INSERT INTO PoliPremLoadDisc (PoliPremLoadDiscID, PoliID, LoadDiscID) VALUES (1, 100, 4);
+                INSERT INTO AddOnMast (AddOnID, InsuID, ProdID, VehiTypeID, AddOnName) VALUES (9, 2, 20, 3, 'Zero Dep');
+                INSERT INTO PoliAddOnDeta (PoliAddOnID, PoliID, AddOnID) VALUES (1, 100, 9);
+                INSERT INTO PoliMembDeta (PoliMembID, PoliID, MembID, SumInsu, Premium) VALUES (1, 101, 1, 300000, 5000), (2, 101, 3, 200000, 3000), (3, 102, 2, 500000, 15000);");
             return new MotorPolicyBL(dataLib);
         }
 
@@ -59,6 +59,7 @@ namespace VMGold.NL.Tests
             drNew["PoliNo"] = "MOT/2";
             drNew["StartDate"] = "2026-06-15";
             drNew["EndDate"] = "2027-06-14";
+            drNew["RegiNo"] = "MH12ZZ0001";
             Assert.True(bl.ReNewMotorPolicyDetails(drNew, Table("LoadDiscID", 4), 100, Table("AddOnID", 9)));
 
             Assert.Empty(bl.GetMotoPolicyForRenewalByMonth(new Parameters { new Parameter("Month", "06"), new Parameter("Year", "2026") }).Rows);
@@ -70,7 +71,8 @@ namespace VMGold.NL.Tests
 
             DataSet dsReport = bl.GetMotorDetailsForReport(newID, 7, "Policy");
             Assert.Equal("MOT/2", dsReport.Tables[0].Rows[0]["PoliNo"]);
-            Assert.Equal("MH12AB1234", dsReport.Tables[0].Rows[0]["RegiNo"]);
+            Assert.Equal("MH12ZZ0001", dsReport.Tables[0].Rows[0]["RegiNo"]);
+            Assert.Equal("Car", dsReport.Tables[0].Rows[0]["VehiTypeName"]);
             Assert.Equal("NCB", dsReport.Tables[2].Rows[0]["LoadDesc"]);
             Assert.Equal("Zero Dep", dsReport.Tables[3].Rows[0]["AddOnName"]);
             Assert.Equal("Regards, Asha", dsReport.Tables[4].Rows[0]["SignText"]);
@@ -194,7 +196,7 @@ namespace VMGold.NL.Tests
             Assert.Equal("Motor", bl.GetPageTypeByProductID(20));
             Assert.Equal("Motor", bl.GetFromPage(20).Rows[0]["PageType"]);
             Assert.Equal(2, bl.GetProdCategoryMaster().Rows.Count);
-            Assert.Equal("TATA", One(bl.GetSnInsuMastList("Motor"))["ShorName"]);
+            Assert.Equal("TATA", One(bl.GetSnInsuMastList("Motor"))["InsuCode"]);
             Assert.Equal(2, bl.GetSnInsuMastList("").Rows.Count);
             Assert.Empty(bl.GetOwnAgencyInsuMastList("Motor").Rows);
             One(bl.GetOwnAgencyInsuMastList());

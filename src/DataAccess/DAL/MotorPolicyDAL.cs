@@ -168,7 +168,7 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         }
 
         /// <summary>
-        /// Insurers by short name; Mode is a product page type (Motor, Individual, Floater, ...) and
+        /// Insurers by InsuCode; Mode is a product page type (Motor, Individual, Floater, ...) and
         /// keeps the insurers that have such a product; empty lists all.
         /// </summary>
         public DataTable GetSnInsuMastList(string Mode)
@@ -270,9 +270,9 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         }
 
         /// <summary>
-        /// Stores datarow's PoliMast columns as a new policy whose PrevPoliID is PolicyId, copies the
-        /// old policy's vehicle, and stores the two tables' rows for the new policy (when a table is
-        /// null, the old policy's loadings/discounts or add-ons are copied).
+        /// Stores datarow as a new policy whose PrevPoliID is PolicyId, with the old policy's vehicle
+        /// updated by the row's MotoPoliDeta columns, and the two tables' rows for the new policy
+        /// (when a table is null, the old policy's loadings/discounts or add-ons are copied).
         /// </summary>
         public bool RenewMotorPolicyDetails(DataRow datarow, DataTable dtPoliPremLoadDisc, int PolicyId, DataTable dtAddOnDeta)
         {
@@ -281,8 +281,10 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
             try
             {
                 dataLibrary.BeginTransaction();
-                newPoliID = SaveAsNewRow("PoliMast", "PoliID", datarow, "PrevPoliID", PolicyId);
-                SavePoliRows("MotoPoliDeta", "MotoPoliID", null, PolicyId, newPoliID);
+                newPoliID = SaveRowWith("PoliMast", "PoliID", datarow, "PoliID", DBNull.Value, "PrevPoliID", PolicyId, "IsTemp", 0);
+                CopyPoliRows("MotoPoliDeta", "MotoPoliID", PolicyId, newPoliID);
+                SaveRowWith("MotoPoliDeta", "MotoPoliID", datarow, "PoliID", newPoliID, "MotoPoliID",
+                    dataLibrary.ExecuteScalar("SELECT MotoPoliID FROM MotoPoliDeta WHERE PoliID = @PoliID", NewParameters("PoliID", newPoliID)));
                 SavePoliRows("PoliPremLoadDisc", "PoliPremLoadDiscID", dtPoliPremLoadDisc, PolicyId, newPoliID);
                 SavePoliRows("PoliAddOnDeta", "PoliAddOnID", dtAddOnDeta, PolicyId, newPoliID);
                 dataLibrary.CommitTransaction();
@@ -720,8 +722,8 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
 
         /// <summary>
         /// Unrenewed policies ending in Period ("yyyy-MM"; empty: any), among PoliiDs (empty: all), of
-        /// the channel ChanName (empty: all). Addr and City stay when IsAddress is 1, PhonNo, MobiNo and
-        /// EmaiID when IsContactInfo is 1.
+        /// the channel ChanName (empty: all). Addr stays when IsAddress is 1, MobiNo and EmaiID when
+        /// IsContactInfo is 1.
         /// </summary>
         public DataSet GetrenewalListAdvanced(string PoliiDs, string Period, int IsAddress, int IsContactInfo, string ChanName)
         {
@@ -734,9 +736,9 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
                 period = (Period ?? "").Split('-');
                 parameters = new Parameters { new Parameter("PoliIds", PoliiDs), new Parameter("ChanName", ChanName) };
                 dtPoli = GetDuePolicies(period.Length > 1 ? period[1] : null, period[0], NotRenewed + InPoliIds + ByChannel, parameters);
-                foreach (string column in new string[] { "Addr", "City", "PhonNo", "MobiNo", "EmaiID" })
+                foreach (string column in new string[] { "Addr", "MobiNo", "EmaiID" })
                 {
-                    if ((column == "Addr" || column == "City") ? IsAddress != 1 : IsContactInfo != 1)
+                    if (column == "Addr" ? IsAddress != 1 : IsContactInfo != 1)
                     {
                         dtPoli.Columns.Remove(column);
                     }
@@ -900,6 +902,56 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         }
 
         #region Common Methods
+        private static Parameters NewParameters(params object[] nameValues)
+        {
+            Parameters parameters = new Parameters();
+            for (int i = 0; i < nameValues.Length; i += 2)
+            {
+                parameters.Add(new Parameter((string)nameValues[i], nameValues[i + 1]));
+            }
+            return parameters;
+        }
+
+        /// <summary>
+        /// Writes a copy of the row, with the given column values (name, value, ...) set, into the table.
+        /// </summary>
+        private int SaveRowWith(string tableName, string keyColumn, DataRow row, params object[] columnValues)
+        {
+            DataTable dtCopy = new DataTable();
+            DataRow drCopy = null;
+            foreach (DataColumn column in row.Table.Columns)
+            {
+                dtCopy.Columns.Add(column.ColumnName, typeof(object));
+            }
+            drCopy = dtCopy.Rows.Add(row.ItemArray);
+            for (int i = 0; i < columnValues.Length; i += 2)
+            {
+                if (!dtCopy.Columns.Contains((string)columnValues[i]))
+                {
+                    dtCopy.Columns.Add((string)columnValues[i], typeof(object));
+                }
+                drCopy[(string)columnValues[i]] = columnValues[i + 1] ?? DBNull.Value;
+            }
+            return dataLibrary.SaveDataRow(tableName, keyColumn, drCopy);
+        }
+
+        /// <summary>
+        /// Replaces the detail rows of one owner (keyColumn = keyValue) in the table with the rows
+        /// of dtDetail that are not deleted; each row is stored under a new key.
+        /// </summary>
+        private void SaveDetailTable(DataTable dtDetail, string tableName, string keyColumn, object keyValue)
+        {
+            string rowKey = Convert.ToString(dataLibrary.ExecuteScalar("SELECT name FROM pragma_table_info(@TableName) WHERE pk = 1", NewParameters("TableName", tableName)));
+            dataLibrary.ExecuteNonQuery("DELETE FROM " + tableName + " WHERE " + keyColumn + " = @KeyValue", NewParameters("KeyValue", keyValue));
+            foreach (DataRow row in dtDetail.Rows)
+            {
+                if (row.RowState != DataRowState.Deleted)
+                {
+                    SaveRowWith(tableName, rowKey, row, rowKey, DBNull.Value, keyColumn, keyValue);
+                }
+            }
+        }
+
         private const string MotorPage = "Motor";
         private const string IndividualPage = "Individual";
         private const string FloaterPage = "Floater";
@@ -914,7 +966,7 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         /// A policy with its holder's name, address and contact, insurer, product (PageType), group, IFA
         /// (AgenName), sales executive, vehicle, and RenePoliID, the policy that renewed it.
         /// </summary>
-        private const string PoliSql = "SELECT p.*, m.MembName, m.Addr, m.City, m.PhonNo, m.MobiNo, m.EmaiID, i.InsuName, pr.ProdName, pr.PageType, g.GrouName, "
+        private const string PoliSql = "SELECT p.*, m.MembName, m.Addr, m.MobiNo, m.EmaiID, i.InsuName, pr.ProdName, pr.PageType, g.GrouName, "
             + "a.AgenName, u.UserName AS SalesExecName, v.VehiTypeID, vt.VehiTypeName, v.RegiNo, (SELECT MAX(r.PoliID) FROM PoliMast r WHERE r.PrevPoliID = p.PoliID) AS RenePoliID "
             + "FROM PoliMast p LEFT JOIN MembMast m ON m.MembID = p.MembID LEFT JOIN InsuMast i ON i.InsuID = p.InsuID LEFT JOIN ProdMast pr ON pr.ProdID = p.ProdID "
             + "LEFT JOIN GrouMast g ON g.GrouID = p.GrouID LEFT JOIN AgenMast a ON a.AgenID = p.AgenID LEFT JOIN UserMast u ON u.UserID = p.SalesExecID "
@@ -984,7 +1036,7 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         {
             Parameters parameters = new Parameters { new Parameter("PageType", PageType), new Parameter("IsOwnAgen", IsOwnAgen) };
             return dataLibrary.ExecuteDataTable("SELECT i.* FROM InsuMast i WHERE (@IsOwnAgen = 0 OR i.IsOwnAgen = 1) AND (IFNULL(@PageType, '') = '' "
-                + "OR EXISTS (SELECT 1 FROM ProdMast pr WHERE pr.InsuID = i.InsuID AND pr.PageType = @PageType)) ORDER BY i.ShorName, i.InsuName", parameters);
+                + "OR EXISTS (SELECT 1 FROM ProdMast pr WHERE pr.InsuID = i.InsuID AND pr.PageType = @PageType)) ORDER BY i.InsuCode, i.InsuName", parameters);
         }
 
         /// <summary>
@@ -995,35 +1047,11 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
             if (dtRows == null)
             {
                 CopyPoliRows(tableName, keyColumn, oldPoliID, newPoliID);
-                return;
             }
-            foreach (DataRow row in dtRows.Rows)
+            else
             {
-                if (row.RowState != DataRowState.Deleted)
-                {
-                    SaveAsNewRow(tableName, keyColumn, row, "PoliID", newPoliID);
-                }
+                SaveDetailTable(dtRows, tableName, "PoliID", newPoliID);
             }
-        }
-
-        /// <summary>
-        /// Inserts a copy of the row as a new row of the table, with linkColumn set to linkID.
-        /// </summary>
-        private int SaveAsNewRow(string tableName, string keyColumn, DataRow row, string linkColumn, int linkID)
-        {
-            DataTable dtNew = row.Table.Clone();
-            if (!dtNew.Columns.Contains(linkColumn))
-            {
-                dtNew.Columns.Add(linkColumn, typeof(int));
-            }
-            dtNew.ImportRow(row);
-            if (dtNew.Columns.Contains(keyColumn))
-            {
-                dtNew.Columns[keyColumn].ReadOnly = false;
-                dtNew.Rows[0][keyColumn] = 0;
-            }
-            dtNew.Rows[0][linkColumn] = linkID;
-            return dataLibrary.SaveDataRow(tableName, keyColumn, dtNew.Rows[0]);
         }
 
         /// <summary>
