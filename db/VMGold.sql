@@ -45,6 +45,7 @@ CREATE TABLE PoliMast (
     IsTemp INTEGER DEFAULT 0,
     PrevPoliID INTEGER,
     AgenID INTEGER,
+    Renewed INTEGER,
     SumInsu REAL,
     ChanName TEXT,
     SalesExecID INTEGER,

@@ -66,6 +66,7 @@ namespace VMGold.NL.Tests
             DataTable dtCheck = bl.CheckRenewalsData(6, 2026);
             Assert.Equal(2, dtCheck.Rows.Count);
             int newID = System.Convert.ToInt32(dtCheck.Select("PoliID = 100")[0]["RenePoliID"]);
+            Assert.Equal(1L, dtCheck.Select("PoliID = 100")[0]["Renewed"]);
             Assert.True(dtCheck.Select("PoliID = 102")[0]["RenePoliID"] is System.DBNull);
             Assert.Equal("MOT/1", bl.GetPrevPolicyNo(newID).Rows[0]["PrevPoliNo"]);
 
@@ -107,6 +108,8 @@ namespace VMGold.NL.Tests
             DataRow drSms = One(bl.GetRenewalSMS("6", "2026", "101,102", 5, "0"));
             Assert.Equal("98300", drSms["MobiNo"]);
             Assert.Empty(bl.GetRenewalSMS("6", "2026", "", 6).Rows);
+            dataLib.ExecuteNonQuery("UPDATE PoliMast SET Renewed = 1 WHERE PoliID = 102");
+            Assert.Empty(bl.GetRenewalSMS("6", "2026", "101,102", 5, "0").Rows);
         }
 
         [Fact]

@@ -270,9 +270,10 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         }
 
         /// <summary>
-        /// Stores datarow as a new policy whose PrevPoliID is PolicyId, with the old policy's vehicle
-        /// updated by the row's MotoPoliDeta columns, and the two tables' rows for the new policy
-        /// (when a table is null, the old policy's loadings/discounts or add-ons are copied).
+        /// Marks PolicyId Renewed and stores datarow as a new policy whose PrevPoliID is PolicyId, with
+        /// the old policy's vehicle updated by the row's MotoPoliDeta columns, and the two tables' rows
+        /// for the new policy (when a table is null, the old policy's loadings/discounts or add-ons are
+        /// copied).
         /// </summary>
         public bool RenewMotorPolicyDetails(DataRow datarow, DataTable dtPoliPremLoadDisc, int PolicyId, DataTable dtAddOnDeta)
         {
@@ -281,7 +282,8 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
             try
             {
                 dataLibrary.BeginTransaction();
-                newPoliID = SaveRowWith("PoliMast", "PoliID", datarow, "PoliID", DBNull.Value, "PrevPoliID", PolicyId, "IsTemp", 0);
+                newPoliID = SaveRowWith("PoliMast", "PoliID", datarow, "PoliID", DBNull.Value, "PrevPoliID", PolicyId, "IsTemp", 0, "Renewed", 0);
+                dataLibrary.ExecuteNonQuery("UPDATE PoliMast SET Renewed = 1 WHERE PoliID = @PoliID", NewParameters("PoliID", PolicyId));
                 CopyPoliRows("MotoPoliDeta", "MotoPoliID", PolicyId, newPoliID);
                 SaveRowWith("MotoPoliDeta", "MotoPoliID", datarow, "PoliID", newPoliID, "MotoPoliID",
                     dataLibrary.ExecuteScalar("SELECT MotoPoliID FROM MotoPoliDeta WHERE PoliID = @PoliID", NewParameters("PoliID", newPoliID)));
@@ -958,7 +960,7 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         private const string ByPoli = "p.PoliID = @PoliID";
         private const string ByHolder = "p.MembID = (SELECT MembID FROM PoliMast WHERE PoliID = @PoliID)";
         private const string ByPrevPoli = "p.PrevPoliID = @PoliID";
-        private const string NotRenewed = " AND NOT EXISTS (SELECT 1 FROM PoliMast r WHERE r.PrevPoliID = p.PoliID)";
+        private const string NotRenewed = " AND IFNULL(p.Renewed, 0) = 0 AND NOT EXISTS (SELECT 1 FROM PoliMast r WHERE r.PrevPoliID = p.PoliID)";
         private const string InPoliIds = " AND (IFNULL(@PoliIds, '') = '' OR instr(',' || @PoliIds || ',', ',' || p.PoliID || ',') > 0)";
         private const string ByChannel = " AND (IFNULL(@ChanName, '') = '' OR p.ChanName = @ChanName)";
 
