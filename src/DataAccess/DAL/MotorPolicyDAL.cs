@@ -186,7 +186,8 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         }
 
         /// <summary>
-        /// The insurer's products in one product group, the group being the product category (ProdCateMast).
+        /// The insurer's products in one product group, the group being the product category
+        /// (ProdCateMast).
         /// </summary>
         public DataTable GetProdGrouAndMastData(int InsuID, int ProdGrouID)
         {
@@ -322,7 +323,8 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         }
 
         /// <summary>
-        /// Every policy ending in the month of the year; RenePoliID is the policy that renewed it, null if none.
+        /// Every policy ending in the month of the year; RenePoliID is the policy that renewed it,
+        /// null if none.
         /// </summary>
         public DataTable CheckRenewalsData(int Month, int Year)
         {
@@ -408,7 +410,8 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         }
 
         /// <summary>
-        /// Own-agency insurers (IsOwnAgen = 1) that have a product of the PageType; null or empty: all of them.
+        /// Own-agency insurers (IsOwnAgen = 1) that have a product of the PageType; null or empty:
+        /// all of them.
         /// </summary>
         public DataTable GetOwnAgencyInsuMastList(string PageType)
         {
@@ -755,7 +758,8 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         }
 
         /// <summary>
-        /// Copies the members of the previous policy (PrevPoliID) to the renewed policy PolicyId, unless it has members.
+        /// Copies the members of the previous policy (PrevPoliID) to the renewed policy PolicyId,
+        /// unless it has members.
         /// </summary>
         public bool SaveBasicRenewedMembers(int PolicyId)
         {
@@ -841,7 +845,8 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         }
 
         /// <summary>
-        /// As GetRenewalEmails, for holders with a MobiNo, of the IFA's policies (AgenID = IFAID; 0: every IFA).
+        /// As GetRenewalEmails, for holders with a MobiNo, of the IFA's policies (AgenID = IFAID;
+        /// 0: every IFA).
         /// </summary>
         public DataTable GetRenewalSMS(string Month, string Year, string PoliIds, int IFAID, string IsDispAll)
         {
@@ -980,7 +985,8 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         }
 
         /// <summary>
-        /// The policies ending in the month of the year (each ignored when null or empty) that pass the filter.
+        /// The policies ending in the month of the year (each ignored when null or empty) that pass
+        /// the filter.
         /// </summary>
         private DataTable GetDuePolicies(object Month, object Year, string filter, Parameters parameters)
         {
@@ -1057,7 +1063,8 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         }
 
         /// <summary>
-        /// Copies the old policy's rows of the table to the new policy, unless it has rows there already.
+        /// Copies the old policy's rows of the table to the new policy, unless it has rows there
+        /// already.
         /// </summary>
         private int CopyPoliRows(string tableName, string keyColumn, int oldPoliID, int newPoliID)
         {
