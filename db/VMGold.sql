@@ -8,7 +8,8 @@ CREATE TABLE InsuMast (
     Addr TEXT,
     City TEXT,
     PhonNo TEXT,
-    EmaiID TEXT
+    EmaiID TEXT,
+    IsOwnAgen INTEGER
 );
 
 CREATE TABLE ProdMast (
@@ -17,7 +18,8 @@ CREATE TABLE ProdMast (
     ProdName TEXT,
     MultYearCalc TEXT,
     ProdType TEXT,
-    PageType TEXT
+    PageType TEXT,
+    ProdCateID INTEGER
 );
 
 CREATE TABLE GrouMast (
@@ -39,7 +41,8 @@ CREATE TABLE MembMast (
     BankAcco TEXT,
     MICRCode TEXT,
     IFSCCode TEXT,
-    BankCity TEXT
+    BankCity TEXT,
+    CustType TEXT
 );
 
 CREATE TABLE PoliMast (
@@ -63,7 +66,12 @@ CREATE TABLE PoliMast (
     ODPrem REAL,
     LiabPrem REAL,
     ServTax REAL,
-    NetPrem REAL
+    NetPrem REAL,
+    SumInsu REAL,
+    ChanName TEXT,
+    SalesExecID INTEGER,
+    DispDate TEXT,
+    RegiRema TEXT
 );
 
 CREATE TABLE ClaimMast (
@@ -477,4 +485,16 @@ CREATE TABLE ClaimDocu (
     ClaimID INTEGER,
     DocuName TEXT,
     RecvDate TEXT
+);
+
+CREATE TABLE UserMast (
+    UserID INTEGER PRIMARY KEY,
+    UserName TEXT,
+    SignText TEXT,
+    IsSalesExec INTEGER
+);
+
+CREATE TABLE ProdCateMast (
+    ProdCateID INTEGER PRIMARY KEY,
+    ProdCateName TEXT
 );
