@@ -31,27 +31,12 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         /// </summary>
         public bool SaveCommissionRate(DataTable dtCommRate)
         {
-            Parameters parameters = null;
-            int commID = 0;
             try
             {
                 dataLibrary.BeginTransaction();
                 foreach (DataRow drRate in dtCommRate.Rows)
                 {
-                    if (drRate.RowState == DataRowState.Deleted)
-                    {
-                        parameters = new Parameters();
-                        parameters.Add(new Parameter("CommID", drRate["CommID", DataRowVersion.Original]));
-                        dataLibrary.ExecuteNonQuery("DELETE FROM CommRate WHERE CommID = @CommID", parameters);
-                    }
-                    else
-                    {
-                        commID = dataLibrary.SaveDataRow("CommRate", "CommID", drRate);
-                        if (dtCommRate.Columns.Contains("CommID"))
-                        {
-                            drRate["CommID"] = commID;
-                        }
-                    }
+                    dataLibrary.SaveDataRow("CommRate", "CommID", drRate);
                 }
                 dataLibrary.CommitTransaction();
             }

@@ -828,37 +828,25 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         }
 
         /// <summary>
-        /// Writes one row into the table by its key, sets linkColumn (when given and the table has it) to
-        /// linkID first and the row's key afterwards; a deleted row is deleted from the table. Returns the key.
+        /// Writes one row into the table by its key, with linkColumn (when given and the table has it) set to
+        /// linkID; a deleted row is deleted from the table. Returns the key.
         /// </summary>
         private int SaveRow(string tableName, DataRow drData, string linkColumn, int linkID)
         {
             string keyColumn = TableColumn(tableName, null);
-            int key = 0;
             if (keyColumn == null)
             {
                 throw new ArgumentException("No database table is named " + tableName);
             }
-            if (drData.RowState == DataRowState.Deleted)
+            if (drData.RowState != DataRowState.Deleted && linkColumn != null && TableColumn(tableName, linkColumn) != null)
             {
-                key = Convert.ToInt32(drData[keyColumn, DataRowVersion.Original]);
-                Execute("DELETE FROM " + tableName + " WHERE " + keyColumn + " = @Key", new Parameter("Key", key));
-                return key;
-            }
-            if (linkColumn != null && !drData.Table.Columns.Contains(linkColumn) && TableColumn(tableName, linkColumn) != null)
-            {
-                drData.Table.Columns.Add(linkColumn, typeof(long));
-            }
-            if (linkColumn != null && drData.Table.Columns.Contains(linkColumn))
-            {
+                if (!drData.Table.Columns.Contains(linkColumn))
+                {
+                    drData.Table.Columns.Add(linkColumn, typeof(long));
+                }
                 drData[linkColumn] = linkID;
             }
-            key = dataLibrary.SaveDataRow(tableName, keyColumn, drData);
-            if (drData.Table.Columns.Contains(keyColumn))
-            {
-                drData[keyColumn] = key;
-            }
-            return key;
+            return dataLibrary.SaveDataRow(tableName, keyColumn, drData);
         }
 
         /// <summary>

@@ -174,10 +174,6 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
             try
             {
                 motoSettID = dataLibrary.SaveDataRow("MotoSett", "MotoSettID", masterRow);
-                if (masterRow.Table.Columns.Contains("MotoSettID"))
-                {
-                    masterRow["MotoSettID"] = motoSettID;
-                }
             }
             catch
             {

@@ -80,15 +80,27 @@ namespace Bralerio.Shared.DataAccess
 
         /// <summary>
         /// Writes a row column by column into the table: the columns that the table has are
-        /// inserted when the key is empty or not stored yet, else updated. Returns the row's key.
+        /// inserted when the key is empty or not stored yet, else updated; a deleted row is deleted.
+        /// Returns the row's key, which an inserted row gets back in its key column.
         /// </summary>
         public int SaveDataRow(string tableName, string keyColumn, DataRow row)
         {
             List<string> columns = new List<string>();
             Parameters parameters = new Parameters();
-            DataTable dtColumns = ExecuteDataTable("SELECT name FROM pragma_table_info(@TableName)", new Parameters { new Parameter("TableName", tableName) });
-            object key = row.Table.Columns.Contains(keyColumn) ? row[keyColumn] : DBNull.Value;
-            bool isNew = key == DBNull.Value || key == null || Convert.ToString(key) == "" || Convert.ToInt64(key) <= 0;
+            DataTable dtColumns = null;
+            object key = null;
+            bool isNew = false;
+            int savedKey = 0;
+
+            if (row.RowState == DataRowState.Deleted)
+            {
+                key = row[keyColumn, DataRowVersion.Original];
+                ExecuteNonQuery("DELETE FROM " + tableName + " WHERE " + keyColumn + " = @KeyValue", new Parameters { new Parameter("KeyValue", key) });
+                return Convert.ToInt32(key);
+            }
+            dtColumns = ExecuteDataTable("SELECT name FROM pragma_table_info(@TableName)", new Parameters { new Parameter("TableName", tableName) });
+            key = row.Table.Columns.Contains(keyColumn) ? row[keyColumn] : DBNull.Value;
+            isNew = key == DBNull.Value || key == null || Convert.ToString(key) == "" || Convert.ToInt64(key) <= 0;
 
             foreach (DataRow drColumn in dtColumns.Rows)
             {
@@ -113,8 +125,13 @@ namespace Bralerio.Shared.DataAccess
                     parameters.Add(new Parameter(keyColumn, key));
                 }
             }
-            return Convert.ToInt32(ExecuteScalar("INSERT INTO " + tableName + " (" + string.Join(", ", columns) + ") VALUES ("
+            savedKey = Convert.ToInt32(ExecuteScalar("INSERT INTO " + tableName + " (" + string.Join(", ", columns) + ") VALUES ("
                 + string.Join(", ", columns.ConvertAll(c => "@" + c)) + "); SELECT last_insert_rowid();", parameters));
+            if (row.Table.Columns.Contains(keyColumn))
+            {
+                row[keyColumn] = savedKey;
+            }
+            return savedKey;
         }
         #endregion
 
