@@ -29,15 +29,16 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         /// </summary>
         public bool SaveMotorPolicyData(DataRow masterRow)
         {
+            bool isSaved = false;
             try
             {
-                SavePolicy(masterRow, null, true, null);
+                isSaved = SavePolicy(masterRow, null, true, null) > 0;
             }
             catch
             {
                 throw;
             }
-            return true;
+            return isSaved;
         }
 
         /// <summary>
@@ -162,15 +163,16 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         /// </summary>
         public bool SaveMOtorPolicyDetails(DataRow datarow, DataSet dataset, int PolicyId)
         {
+            bool isSaved = false;
             try
             {
-                SavePolicy(datarow, PolicyId, true, dataset);
+                isSaved = SavePolicy(datarow, PolicyId, true, dataset) > 0;
             }
             catch
             {
                 throw;
             }
-            return true;
+            return isSaved;
         }
 
         /// <summary>
@@ -336,15 +338,16 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         /// </summary>
         public bool SaveUNPolicyDetail(DataRow masterRow, DataSet detailData)
         {
+            bool isSaved = false;
             try
             {
-                SavePolicy(masterRow, null, false, detailData);
+                isSaved = SavePolicy(masterRow, null, false, detailData) > 0;
             }
             catch
             {
                 throw;
             }
-            return true;
+            return isSaved;
         }
 
         public DataTable GetProdByInsuID(int InsuID)
