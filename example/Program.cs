@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using Bralerio.AppServices.BusinessLogic.VMGold.NL;
 using Bralerio.Shared.DataAccess;
@@ -7,7 +8,7 @@ namespace VMGold.NL.Example
 {
     /// <summary>
     /// Makes a database from db/VMGold.sql, enters one health product with its calculation steps and
-    /// rates, and prints its floater and individual premiums.
+    /// rates, and prints its floater and individual premiums, then saves a TPA contact and reads it back.
     /// </summary>
     public static class Program
     {
@@ -42,6 +43,11 @@ namespace VMGold.NL.Example
             string indiGross = new IndiPremCalcBL(dataLib).GetPremCalcStep(1, indiBase.Split(',')[0], 1, 25000, 0, 0, 0, "5_1_L_P", off, off, off, off, off, 1);
             Console.WriteLine("Individual base premium (base,p1-p3,premium 2,add-ons 1-3,entry load,rate,p4-p6): " + indiBase);
             Console.WriteLine("Individual gross premium (gross,family,co-pay,voluntary,p1-p6): " + indiGross);
+
+            // One record saved and read back: a TPA contact.
+            TPABL tpaBL = new TPABL(dataLib);
+            int contID = (int)tpaBL.SaveTPAContant(new Dictionary<string, object> { { "TPAID", 1 }, { "ContName", "Claims desk" }, { "PhonNo", "022-4000" } })["TPAContID"];
+            Console.WriteLine("TPA contact " + contID + " read back: " + tpaBL.GetTPAContant(contID).Rows[0]["ContName"]);
             dataLib.Dispose();
         }
     }
