@@ -1565,9 +1565,7 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
             string policyIDs = "(SELECT p.PoliID FROM PoliMast p WHERE p.PoliID = @PoliID" + policyFilter + ")";
             return dataLibrary.ExecuteDataSet("SELECT p.*, m.*, v.VehiTypeName, i.InsuName, mb.MembName, round((julianday(IFNULL(@RiskDate, date('now'))) - julianday(m.RegiDate)) / 365.25, 2) AS VehiAge "
                 + "FROM PoliMast p LEFT JOIN MotoPoliDeta m ON m.PoliID = p.PoliID LEFT JOIN VehiTypeMast v ON v.VehiTypeID = m.VehiTypeID LEFT JOIN InsuMast i ON i.InsuID = p.InsuID "
-                + "LEFT JOIN MembMast mb ON mb.MembID = p.MembID WHERE p.PoliID = @PoliID" + policyFilter + "; "
-                + "SELECT d.*, l.LoadDesc, l.LoadType FROM PoliPremLoadDisc d LEFT JOIN LoadDiscMast l ON l.LoadDiscID = d.LoadDiscID WHERE d.PoliID IN " + policyIDs + "; "
-                + "SELECT a.*, o.AddOnName FROM PoliAddOnDeta a LEFT JOIN AddOnMast o ON o.AddOnID = a.AddOnID WHERE a.PoliID IN " + policyIDs + extraSelect,
+                + "LEFT JOIN MembMast mb ON mb.MembID = p.MembID WHERE p.PoliID = @PoliID" + policyFilter + "; " + LoadDiscAndAddOnSql(policyIDs) + extraSelect,
                 NewParameters("PoliID", poliID, "RiskDate", riskDate));
         }
 
@@ -1665,11 +1663,20 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         {
             Parameters parameters = new Parameters { new Parameter("PoliID", PolicyId), new Parameter("PageType", PageType) };
             string where = " AND (@PageType IS NULL OR pr.PageType = @PageType) AND " + filter;
-            string poliIDs = " IN (SELECT p.PoliID FROM PoliMast p LEFT JOIN ProdMast pr ON pr.ProdID = p.ProdID WHERE 1 = 1" + where + ")";
+            string poliIDs = "(SELECT p.PoliID FROM PoliMast p LEFT JOIN ProdMast pr ON pr.ProdID = p.ProdID WHERE 1 = 1" + where + ")";
             return dataLibrary.ExecuteDataSet(PoliSql + where + " ORDER BY p.EndDate, p.PoliID; "
-                + "SELECT d.*, m.MembName FROM PoliMembDeta d LEFT JOIN MembMast m ON m.MembID = d.MembID WHERE d.PoliID" + poliIDs
-                + (isDetail ? "; SELECT d.*, l.LoadDesc FROM PoliPremLoadDisc d LEFT JOIN LoadDiscMast l ON l.LoadDiscID = d.LoadDiscID WHERE d.PoliID" + poliIDs
-                + "; SELECT d.*, a.AddOnName FROM PoliAddOnDeta d LEFT JOIN AddOnMast a ON a.AddOnID = d.AddOnID WHERE d.PoliID" + poliIDs : ""), parameters);
+                + "SELECT d.*, m.MembName FROM PoliMembDeta d LEFT JOIN MembMast m ON m.MembID = d.MembID WHERE d.PoliID IN " + poliIDs
+                + (isDetail ? "; " + LoadDiscAndAddOnSql(poliIDs) : ""), parameters);
+        }
+
+        /// <summary>
+        /// Two result sets: the loadings and discounts, then the add-ons, of the policies that the
+        /// subquery poliIDs selects.
+        /// </summary>
+        private static string LoadDiscAndAddOnSql(string poliIDs)
+        {
+            return "SELECT d.*, l.LoadDesc, l.LoadType FROM PoliPremLoadDisc d LEFT JOIN LoadDiscMast l ON l.LoadDiscID = d.LoadDiscID WHERE d.PoliID IN " + poliIDs + "; "
+                + "SELECT d.*, a.AddOnName FROM PoliAddOnDeta d LEFT JOIN AddOnMast a ON a.AddOnID = d.AddOnID WHERE d.PoliID IN " + poliIDs;
         }
 
         /// <summary>
