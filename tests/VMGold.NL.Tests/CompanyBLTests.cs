@@ -52,7 +52,7 @@ namespace VMGold.NL.Tests
         }
 
         [Fact]
-        public void InsurerIsSavedWithItsDocumentsAndADuplicateNameFailsValidation()
+        public void InsurerIsSavedAndDeletedWithItsDocumentsAndADuplicateNameFailsValidation()
         {
             DataRow drInsu = CompanyBL.GetMasterRow(7);
             Assert.Equal(DBNull.Value, drInsu["InsuName"]);
@@ -73,6 +73,10 @@ namespace VMGold.NL.Tests
             Assert.False(CompanyBL.SaveMasterDetail(drSame, null));
             Assert.True(CompanyBL.ValidateMasterDetail(drInsu));
             Assert.Equal(1L, Scalar("SELECT COUNT(*) FROM InsuMast"));
+
+            dataLib.ExecuteNonQuery("INSERT INTO DocuDeta (DocuRelaTo, RelaID, DocuName) VALUES (2, " + insuID + ", 'Follow-up note')");
+            Assert.Equal(2, CompanyBL.DeleteData(NLDeleteType.Company, new Parameters { new Parameter("InsuID", insuID) }));
+            Assert.Equal("Follow-up note", Scalar("SELECT group_concat(DocuName) FROM DocuDeta"));
         }
 
         [Fact]
@@ -155,6 +159,15 @@ namespace VMGold.NL.Tests
             Assert.Equal(claimID, CompanyBL.SaveClaimData(drClaim.Table.DataSet));
             Assert.Equal(1L, Scalar("SELECT COUNT(*) FROM ClaimMast WHERE ClaimStat = 'Settled'"));
 
+            DataRow drNew = CompanyBL.GetClaimMasterRow(4, 0);
+            drNew["PoliID"] = 4;
+            drNew["ClaimAmou"] = 800.0;
+            int newID = CompanyBL.SaveClaimData(drNew.Table.DataSet);
+            Assert.Equal(800.0, CompanyBL.GetClaimMasterRow(4, newID)["ClaimAmou"]);
+            dataLib.ExecuteNonQuery("INSERT INTO ClaimDocu (ClaimID, DocuName) VALUES (" + claimID + ", 'FIR'), (" + newID + ", 'Bill')");
+            Assert.Equal(2, CompanyBL.DeleteData(NLDeleteType.Claim, new Parameters { new Parameter("ClaimID", newID) }));
+            Assert.Equal("FIR", Scalar("SELECT group_concat(DocuName) FROM ClaimDocu"));
+
             Assert.True(CompanyBL.SaveClaimCoveLett(0, "Reminder", "Claim papers", "Dear Sir"));
             int cclID = Convert.ToInt32(Scalar("SELECT CCLID FROM ClaimCoveLett"));
             Assert.True(CompanyBL.SaveClaimCoveLett(cclID, "Reminder", "Claim papers due", "Dear Sir"));
@@ -232,17 +245,21 @@ namespace VMGold.NL.Tests
         {
             Assert.True(CompanyBL.SaveTaskType(Set(AddRow(new DataTable(), "TaskType", "Renewal call"))));
             Assert.True(CompanyBL.SaveTaskStatus(Set(AddRow(new DataTable(), "TaskStat", "Open"))));
-            DataTable dtFoll = AddRow(new DataTable("TaskFollUp"), "TID", 1, "SID", 1, "Remarks", "Call back");
-            DataTable dtDocu = AddRow(new DataTable("DocuDeta"), "DocuRelaTo", 2, "RelaID", 1, "DocuName", "Quote.pdf");
-            Assert.True(CompanyBL.SaveTaskFollowUpData(Set(dtFoll, dtDocu)));
+            DataSet dsNew = CompanyBL.GetTaskFollowUpDocDetailData(0, 2);
+            AddRow(dsNew.Tables["TaskFollUp"], "TID", 1L, "SID", 1L, "Remarks", "Call back");
+            AddRow(dsNew.Tables["DocuDeta"], "DocuRelaTo", 2L, "DocuName", "Quote.pdf");
+            Assert.True(CompanyBL.SaveTaskFollowUpData(dsNew));
+            int fid = Convert.ToInt32(dsNew.Tables["TaskFollUp"].Rows[0]["FID"]);
 
-            DataSet dsTask = CompanyBL.GetTaskFollowUpDocDetailData(1, 2);
+            DataSet dsTask = CompanyBL.GetTaskFollowUpDocDetailData(fid, 2);
             Assert.Equal("Call back", dsTask.Tables["TaskFollUp"].Rows[0]["Remarks"]);
             Assert.Equal("Quote.pdf", dsTask.Tables["DocuDeta"].Rows[0]["DocuName"]);
             Assert.False(CompanyBL.DeleteTaskTypeEntry(1));
             Assert.False(CompanyBL.DeleteTaskStatusEntry(1));
-            Assert.True(CompanyBL.DeleteTaskFollowUpEntry(1));
-            Assert.Empty(CompanyBL.GetTaskFollowUpDocDetailData(1, 2).Tables["TaskFollUp"].Rows);
+            dataLib.ExecuteNonQuery("INSERT INTO DocuDeta (DocuRelaTo, RelaID, DocuName) VALUES (1, " + fid + ", 'Licence')");
+            Assert.True(CompanyBL.DeleteTaskFollowUpEntry(fid));
+            Assert.Empty(CompanyBL.GetTaskFollowUpDocDetailData(fid, 2).Tables["TaskFollUp"].Rows);
+            Assert.Equal("Licence", Scalar("SELECT group_concat(DocuName) FROM DocuDeta"));
             Assert.True(CompanyBL.DeleteTaskTypeEntry(1));
             Assert.True(CompanyBL.DeleteTaskStatusEntry(1));
             Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM TaskTypeMast"));

@@ -25,7 +25,7 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
 
         /// <summary>
         /// The documents (table DocuDeta) of the record primaryKey; DocuRelaTo says which kind of record that
-        /// is (the insurer company, a task follow-up, ...).
+        /// is: 1 an insurer company, 2 a task follow-up (the deletes of these two remove their documents), or another.
         /// </summary>
         public DataSet GetDetailData(object primaryKey, int DocuRelaTo)
         {
@@ -419,7 +419,7 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
                 switch (DeleteType)
                 {
                     case NLDeleteType.Company:
-                        sql = "DELETE FROM InsuMast WHERE InsuID = @InsuID";
+                        sql = "DELETE FROM DocuDeta WHERE DocuRelaTo = 1 AND RelaID = @InsuID; DELETE FROM InsuMast WHERE InsuID = @InsuID";
                         break;
                     case NLDeleteType.Document:
                         sql = "DELETE FROM DocuDeta WHERE DocuID = @DocuID";
@@ -437,7 +437,7 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
                         sql = "DELETE FROM MembMast WHERE MembID = @MembID";
                         break;
                     case NLDeleteType.Claim:
-                        sql = "DELETE FROM ClaimMast WHERE ClaimID = @ClaimID";
+                        sql = "DELETE FROM ClaimDocu WHERE ClaimID = @ClaimID; DELETE FROM ClaimMast WHERE ClaimID = @ClaimID";
                         break;
                     case NLDeleteType.LICQuote:
                         sql = "DELETE FROM LICQuot WHERE LICQuotID = @LICQuotID";
@@ -678,11 +678,17 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
             }
         }
 
+        /// <summary>
+        /// The first row of the TaskFollUp table (else of the first table) is the follow-up; the other tables
+        /// are its documents, with RelaID set to its FID.
+        /// </summary>
         public bool SaveTaskFollowUpData(DataSet ds)
         {
+            DataTable dtFoll = null;
             try
             {
-                return SaveInTransaction(null, null, ds.Tables, "TaskFollUp", true, null) > 0;
+                dtFoll = ds.Tables.Contains("TaskFollUp") ? ds.Tables["TaskFollUp"] : ds.Tables[0];
+                return SaveInTransaction("TaskFollUp", dtFoll.Rows[0], ds.Tables, "TaskFollUp", true, "RelaID") > 0;
             }
             catch
             {
@@ -694,7 +700,8 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         {
             try
             {
-                return Execute("DELETE FROM TaskFollUp WHERE FID = @FID", new Parameter("FID", FID)) > 0;
+                return Execute("DELETE FROM DocuDeta WHERE DocuRelaTo = 2 AND RelaID IN (SELECT FID FROM TaskFollUp WHERE FID = @FID); DELETE FROM TaskFollUp WHERE FID = @FID",
+                    new Parameter("FID", FID)) > 0;
             }
             catch
             {
@@ -802,7 +809,7 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         }
 
         /// <summary>
-        /// The first row that the SQL selects with @Key and the other values, or a new empty row of its table.
+        /// The first row that the SQL selects with @Key and the other values, or a new empty row added to its table.
         /// </summary>
         private DataRow GetRow(string sql, object key, params Parameter[] values)
         {
@@ -811,7 +818,11 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
             parameters.Add(new Parameter("Key", key));
             parameters.AddRange(values);
             dtRow = dataLibrary.ExecuteDataTable(sql, parameters);
-            return dtRow.Rows.Count > 0 ? dtRow.Rows[0] : dtRow.NewRow();
+            if (dtRow.Rows.Count == 0)
+            {
+                dtRow.Rows.Add(dtRow.NewRow());
+            }
+            return dtRow.Rows[0];
         }
 
         /// <summary>
