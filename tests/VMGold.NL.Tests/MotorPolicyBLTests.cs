@@ -100,6 +100,17 @@ namespace VMGold.NL.Tests
             Assert.Equal(25.0, dsPolicy.Tables[1].Rows.Cast<DataRow>().Single()["Rate"]);
             Assert.Equal(1L, dataLib.ExecuteScalar("SELECT COUNT(*) FROM MotoPoliDeta"));
 
+            dsPolicy.Tables[0].Rows[0]["RegiNo"] = "KA10";
+            dsPolicy.Tables[1].Rows[0].Delete();
+            DataRow drLoad = dsPolicy.Tables[1].NewRow();
+            drLoad["LoadDiscID"] = 7;
+            drLoad["Rate"] = 3.0;
+            dsPolicy.Tables[1].Rows.Add(drLoad);
+            Assert.True(motorBL.SaveMOtorPolicyDetails(dsPolicy.Tables[0].Rows[0], dsPolicy, poliID));
+            dsPolicy = motorBL.GetMotorPolicy(poliID);
+            Assert.Equal("KA10", dsPolicy.Tables[0].Rows[0]["RegiNo"]);
+            Assert.Equal(new object[] { 7L, 3.0 }, dsPolicy.Tables[1].Rows.Cast<DataRow>().Select(r => new[] { r["LoadDiscID"], r["Rate"] }).Single());
+
             Assert.Throws<Microsoft.Data.Sqlite.SqliteException>(() => motorBL.SaveMOtorPolicyDetails(Policy("M/2", "KA02"), Set(Table("NoSuchTable", "Rate", 1.0)), 0));
             Assert.Equal(1L, dataLib.ExecuteScalar("SELECT COUNT(*) FROM PoliMast"));
 
@@ -206,13 +217,16 @@ namespace VMGold.NL.Tests
             DataLib dataLib = TestDatabase.Create();
             MotorPolicyBL motorBL = new MotorPolicyBL(dataLib);
             Assert.Null(motorBL.GetLastTempPolicy());
-            motorBL.SaveMotorPolicyData(Quote("Q/1", "KA01", "2025-01-01"));
+            DataRow drQuote = Quote("Q/1", "KA01", "2025-01-01");
+            drQuote.Table.Columns.Add("PoliID", typeof(int));
+            motorBL.SaveMotorPolicyData(drQuote);
             motorBL.SaveMotorPolicyData(Quote("Q/2", "KA02", "2025-02-01"));
             motorBL.SaveMOtorPolicyDetails(Quote("Q/1", "KA01", "2025-01-01"), Set(Table("PoliAddOnDeta", "AddOnID,Premium", 3, 900.0)), 1);
             Assert.Equal("Q/2", motorBL.GetLastTempPolicy());
             DataTable dtQuotes = motorBL.GetQuoteAndPreviousPolicy(2, 1, 4, 0);
             Assert.Equal(new object[] { "Q/2", "Q/1" }, dtQuotes.Rows.Cast<DataRow>().Select(r => r["PoliNo"]));
             int quote1 = PoliID(dtQuotes, "Q/1"), quote2 = PoliID(dtQuotes, "Q/2");
+            Assert.Equal(quote1, drQuote["PoliID"]);
 
             DataRow drNew = motorBL.GetMotorForQuoteToPolicyByPoliID(Row("PoliID", quote1)).Tables[0].Rows[0];
             drNew["PoliNo"] = "M/100";

@@ -24,8 +24,8 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         #endregion
 
         /// <summary>
-        /// The row's PoliMast columns go to PoliMast (a new policy when it has no PoliID), its
-        /// vehicle columns to the policy's MotoPoliDeta row.
+        /// The row's PoliMast columns go to PoliMast (a new policy when it has no PoliID, which it
+        /// then gets), its vehicle columns to the policy's MotoPoliDeta row.
         /// </summary>
         public bool SaveMotorPolicyData(DataRow masterRow)
         {
@@ -176,8 +176,8 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         }
 
         /// <summary>
-        /// Table: the policy with its vehicle and VehiAge; Table1: its loadings and discounts;
-        /// Table2: its add-ons.
+        /// Table: the policy with its vehicle and VehiAge; PoliPremLoadDisc: its loadings and
+        /// discounts; PoliAddOnDeta: its add-ons. The set can be saved back by SaveMOtorPolicyDetails.
         /// </summary>
         public DataSet GetMotorPolicy(int PolicyId)
         {
@@ -1506,7 +1506,7 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         /// <summary>
         /// In one transaction: the row into PoliMast (under poliID unless it is null) and, for a
         /// motor policy, into MotoPoliDeta; then each table of detailData into its TableName for
-        /// the policy. Returns the PoliID.
+        /// the policy, except the row's own table. Returns the PoliID, which the row gets back.
         /// </summary>
         private int SavePolicy(DataRow row, object poliID, bool isMotor, DataSet detailData, params object[] columnValues)
         {
@@ -1529,10 +1529,17 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
                 {
                     foreach (DataTable dtDetail in detailData.Tables)
                     {
-                        SaveDetailTable(dtDetail, dtDetail.TableName, "PoliID", savedID);
+                        if (dtDetail != row.Table)
+                        {
+                            SaveDetailTable(dtDetail, dtDetail.TableName, "PoliID", savedID);
+                        }
                     }
                 }
                 dataLibrary.CommitTransaction();
+                if (row.Table.Columns.Contains("PoliID"))
+                {
+                    row["PoliID"] = savedID;
+                }
             }
             catch
             {
@@ -1558,15 +1565,19 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
 
         /// <summary>
         /// The policy (with vehicle and VehiAge at riskDate, else today), its loadings and discounts
-        /// and its add-ons; policyFilter narrows the policy, extraSelect adds result sets.
+        /// and its add-ons, each named after its table; policyFilter narrows the policy, extraSelect
+        /// adds result sets.
         /// </summary>
         private DataSet GetPolicyDataSet(object poliID, string policyFilter, string riskDate, string extraSelect)
         {
             string policyIDs = "(SELECT p.PoliID FROM PoliMast p WHERE p.PoliID = @PoliID" + policyFilter + ")";
-            return dataLibrary.ExecuteDataSet("SELECT p.*, m.*, v.VehiTypeName, i.InsuName, mb.MembName, round((julianday(IFNULL(@RiskDate, date('now'))) - julianday(m.RegiDate)) / 365.25, 2) AS VehiAge "
+            DataSet dsPolicy = dataLibrary.ExecuteDataSet("SELECT p.*, m.*, v.VehiTypeName, i.InsuName, mb.MembName, round((julianday(IFNULL(@RiskDate, date('now'))) - julianday(m.RegiDate)) / 365.25, 2) AS VehiAge "
                 + "FROM PoliMast p LEFT JOIN MotoPoliDeta m ON m.PoliID = p.PoliID LEFT JOIN VehiTypeMast v ON v.VehiTypeID = m.VehiTypeID LEFT JOIN InsuMast i ON i.InsuID = p.InsuID "
                 + "LEFT JOIN MembMast mb ON mb.MembID = p.MembID WHERE p.PoliID = @PoliID" + policyFilter + "; " + LoadDiscAndAddOnSql(policyIDs) + extraSelect,
                 NewParameters("PoliID", poliID, "RiskDate", riskDate));
+            dsPolicy.Tables[1].TableName = "PoliPremLoadDisc";
+            dsPolicy.Tables[2].TableName = "PoliAddOnDeta";
+            return dsPolicy;
         }
 
         /// <summary>
