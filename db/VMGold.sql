@@ -268,6 +268,8 @@ CREATE TABLE IndiPremRate (
     AgeTo INTEGER,
     SumInsu REAL,
     NoOfYear INTEGER,
+    VoluDedu REAL,
+    WEDate TEXT,
     Premium REAL,
     ServTax REAL
 );
@@ -283,6 +285,10 @@ CREATE TABLE FlotPremRate (
     AdulMemb INTEGER,
     ChilMemb INTEGER,
     NoOfYear INTEGER,
+    Dedu REAL,
+    TotMemb INTEGER,
+    DailyCashAmt REAL,
+    WEDate TEXT,
     Premium REAL,
     ServTax REAL
 );

@@ -41,14 +41,14 @@ namespace VMGold.NL.Tests
                 + (discount > 0 ? $"INSERT INTO DiscOfferMast (ProdID, NoOfYear, Discount, DiscOnTota) VALUES ({prodID}, 2, {discount}, {discOnTota});" : "");
         }
 
-        private static string IndiBase(DataLib dataLib, int prodID, int years)
+        private static string IndiBase(DataLib dataLib, int prodID, int years, string weDate = "2026-04-01", int voluDedu = 0)
         {
-            return new IndiPremCalcBL(dataLib).GetIndiBasePrem(prodID, 1, 1, years, 40, "300000", 0, Off, Off, Off, Off, Off, Off, "0_0_0", "0_0_0", "0_0_0", 0, 0, 0, "2026-04-01");
+            return new IndiPremCalcBL(dataLib).GetIndiBasePrem(prodID, 1, 1, years, 40, "300000", voluDedu, Off, Off, Off, Off, Off, Off, "0_0_0", "0_0_0", "0_0_0", 0, 0, 0, weDate);
         }
 
-        private static string FlotBase(DataLib dataLib, int prodID, int years, string premRate = "PremRateFloa1", string strMemb = "")
+        private static string FlotBase(DataLib dataLib, int prodID, int years, string premRate = "PremRateFloa1", string strMemb = "", string weDate = "2026-04-01")
         {
-            return new GetFlotBasePremBL(dataLib).GetBasicPremium("0", 2, premRate, prodID, 1, 1, years, 40, 500000, 2, 0, 0, strMemb, NoAddOn, NoAddOn, NoAddOn, "2026-04-01");
+            return new GetFlotBasePremBL(dataLib).GetBasicPremium("0", 2, premRate, prodID, 1, 1, years, 40, 500000, 2, 0, 0, strMemb, NoAddOn, NoAddOn, NoAddOn, weDate);
         }
 
         [Fact]
@@ -170,6 +170,30 @@ namespace VMGold.NL.Tests
 
             Assert.Equal("5000,0,3000,2000", FlotBase(dataLib, 41, 1, "PremRateIndi", "40,0|30,0|"));
             Assert.Equal("0,0,0,0,0,0", FlotBase(dataLib, 41, 1, "PremRateIndi", "70,0|"));
+        }
+
+        [Fact]
+        public void RatesComeFromTheVersionInForceAndFromTheRowsOfTheirDeductibleOrMember()
+        {
+            DataLib dataLib = Db(IndiRate(51, 30, 45, 1, 8000) + IndiRate(51, 30, 45, 1, 8800) + IndiRate(51, 30, 45, 1, 9900) + IndiRate(52, 30, 45, 1, 7000) + IndiRate(52, 30, 45, 1, 6000)
+                + FlotRate(53, 30, 45, 2, 0, 1, 10000, 0) + FlotRate(53, 30, 45, 2, 0, 1, 11000, 0)
+                + FlotRate(54, 30, 45, 2, 0, 1, 3000, 0) + FlotRate(54, 30, 45, 2, 0, 1, 2000, 0) + FlotRate(54, 30, 45, 2, 0, 1, 1800, 0)
+                + "UPDATE IndiPremRate SET WEDate = '2026-01-01' WHERE Premium = 8800; UPDATE IndiPremRate SET WEDate = '2099-01-01' WHERE Premium = 9900;"
+                + "UPDATE IndiPremRate SET VoluDedu = 0 WHERE Premium = 7000; UPDATE IndiPremRate SET VoluDedu = 25000 WHERE Premium = 6000;"
+                + "UPDATE FlotPremRate SET WEDate = '2026-01-01' WHERE Premium = 11000; UPDATE FlotPremRate SET TotMemb = 1 WHERE Premium = 3000;"
+                + "UPDATE FlotPremRate SET TotMemb = 2, Dedu = 0 WHERE Premium = 2000; UPDATE FlotPremRate SET TotMemb = 2, Dedu = 25000 WHERE Premium = 1800;");
+
+            // 8800 from 2026-01-01 with no Premium2, 9900 only from 2099; an empty date is today
+            Assert.Equal("8000,0,0,0,0,0,0,0,0,8000,0,0,0", IndiBase(dataLib, 51, 1, "2025-12-31"));
+            Assert.Equal("8800,0,0,0,0,0,0,0,0,8800,0,0,0", IndiBase(dataLib, 51, 1));
+            Assert.Equal("8800,0,0,0,0,0,0,0,0,8800,0,0,0", IndiBase(dataLib, 51, 1, ""));
+            Assert.Equal("7000,0,0,0,0,0,0,0,0,7000,0,0,0", IndiBase(dataLib, 52, 1));
+            Assert.Equal("6000,0,0,0,0,0,0,0,0,6000,0,0,0", IndiBase(dataLib, 52, 1, voluDedu: 25000));
+            Assert.Equal("10000,,0,0,0,0", FlotBase(dataLib, 53, 1, weDate: "2025-12-31"));
+            Assert.Equal("11000,,0,0,0,0", FlotBase(dataLib, 53, 1));
+            // per member: the first member's row, then the second member's row for its deductible
+            Assert.Equal("5000,0,3000,2000", FlotBase(dataLib, 54, 1, "PremRateIndi", "40,0|40,0|"));
+            Assert.Equal("4800,0,3000,1800", FlotBase(dataLib, 54, 1, "PremRateIndi", "40,0|40,25000|"));
         }
     }
 }

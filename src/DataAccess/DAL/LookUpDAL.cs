@@ -10,7 +10,10 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
     /// <summary>
     /// The SQL of the reference lookups: one query for each NLLookUpType. A query parameter that
     /// the caller leaves out, or passes as null, matches every row, so LookUpData(type) returns
-    /// the whole table.
+    /// the whole table. The health rate lookups keep, for each product, plan, zone, sum insured
+    /// and term, the rows of the latest WEDate on or before the caller's WEDate (today when it is
+    /// empty); a rate row with no WEDate is in force from the start, and one with no deductible,
+    /// member number (TotMemb) or DailyCashAmt matches any.
     /// </summary>
     public class LookUpDAL : INLLookUpBridge
     {
@@ -107,6 +110,8 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         {
             const string prodRate = "ProdID = IFNULL(@ProdID, ProdID) AND PlanID = IFNULL(@PlanID, PlanID) AND ZoneID = IFNULL(@ZoneID, ZoneID)"
                 + " AND IFNULL(@Age, AgeFrom) BETWEEN AgeFrom AND AgeTo AND SumInsu = IFNULL(@Sum, SumInsu) AND NoOfYear IN (1, IFNULL(@YearID, NoOfYear))";
+            const string inForce = "MAX(IFNULL(WEDate, '')) OVER (PARTITION BY ProdID, PlanID, ZoneID, SumInsu, NoOfYear) AS InForce";
+            const string asOfDate = " AND IFNULL(WEDate, '') <= IFNULL(NULLIF(@WEDate, ''), date('now', 'localtime'))) WHERE IFNULL(WEDate, '') = InForce";
             const string prodBand = " WHERE ProdID = IFNULL(@ProdID, ProdID) AND IFNULL(@Age, AgeFrom) BETWEEN AgeFrom AND AgeTo AND IFNULL(@Sum, SumFrom) BETWEEN SumFrom AND SumTo";
             switch (lookUpType)
             {
@@ -123,11 +128,12 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
                 case NLLookUpType.MultiYearDiscount:
                     return "SELECT DiscOfferID, ProdID, NoOfYear, Discount, DiscOnTota FROM DiscOfferMast WHERE ProdID = IFNULL(@ProdID, ProdID) ORDER BY ProdID, NoOfYear";
                 case NLLookUpType.IndiBasicPremium:
-                    return "SELECT IndiPremRateID, ProdID, PlanID, ZoneID, AgeFrom, AgeTo, SumInsu, NoOfYear, Premium, ServTax FROM IndiPremRate WHERE " + prodRate
-                        + " ORDER BY NoOfYear, IndiPremRateID";
+                    return "SELECT IndiPremRateID, ProdID, PlanID, ZoneID, AgeFrom, AgeTo, SumInsu, NoOfYear, VoluDedu, WEDate, Premium, ServTax FROM (SELECT *, " + inForce
+                        + " FROM IndiPremRate WHERE " + prodRate + " AND IFNULL(VoluDedu = @VoluDedu, 1)" + asOfDate + " ORDER BY NoOfYear, IndiPremRateID";
                 case NLLookUpType.GETFLOATERPREMIUM:
-                    return "SELECT FlotPremRateID, ProdID, PlanID, ZoneID, AgeFrom, AgeTo, SumInsu, AdulMemb, ChilMemb, NoOfYear, Premium, ServTax FROM FlotPremRate WHERE " + prodRate
-                        + " AND AdulMemb = IFNULL(@AdulMemb, AdulMemb) AND ChilMemb = IFNULL(@ChilMemb, ChilMemb) ORDER BY NoOfYear, FlotPremRateID";
+                    return "SELECT FlotPremRateID, ProdID, PlanID, ZoneID, AgeFrom, AgeTo, SumInsu, AdulMemb, ChilMemb, NoOfYear, Dedu, TotMemb, DailyCashAmt, WEDate, Premium, ServTax"
+                        + " FROM (SELECT *, " + inForce + " FROM FlotPremRate WHERE " + prodRate + " AND AdulMemb = IFNULL(@AdulMemb, AdulMemb) AND ChilMemb = IFNULL(@ChilMemb, ChilMemb)"
+                        + " AND IFNULL(Dedu = @Dedu, 1) AND IFNULL(TotMemb = @TotMemb, 1) AND IFNULL(DailyCashAmt = @DailyCashAmt, 1)" + asOfDate + " ORDER BY NoOfYear, FlotPremRateID";
                 case NLLookUpType.GETADDONPREMQUOT:
                 case NLLookUpType.AddOnPremCalc:
                     return "SELECT HealAddOnRateID, AddOnID, RateType, AgeFrom, AgeTo, SumInsu, AdulMemb, ChilMemb, Premium FROM HealAddOnRate WHERE AddOnID = IFNULL(@AddonID, AddOnID)"
