@@ -110,8 +110,6 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
         {
             const string prodRate = "ProdID = IFNULL(@ProdID, ProdID) AND PlanID = IFNULL(@PlanID, PlanID) AND ZoneID = IFNULL(@ZoneID, ZoneID)"
                 + " AND IFNULL(@Age, AgeFrom) BETWEEN AgeFrom AND AgeTo AND SumInsu = IFNULL(@Sum, SumInsu) AND NoOfYear IN (1, IFNULL(@YearID, NoOfYear))";
-            const string inForce = "MAX(IFNULL(WEDate, '')) OVER (PARTITION BY ProdID, PlanID, ZoneID, SumInsu, NoOfYear) AS InForce";
-            const string asOfDate = " AND IFNULL(WEDate, '') <= IFNULL(NULLIF(@WEDate, ''), date('now', 'localtime'))) WHERE IFNULL(WEDate, '') = InForce";
             const string prodBand = " WHERE ProdID = IFNULL(@ProdID, ProdID) AND IFNULL(@Age, AgeFrom) BETWEEN AgeFrom AND AgeTo AND IFNULL(@Sum, SumFrom) BETWEEN SumFrom AND SumTo";
             switch (lookUpType)
             {
@@ -128,12 +126,12 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
                 case NLLookUpType.MultiYearDiscount:
                     return "SELECT DiscOfferID, ProdID, NoOfYear, Discount, DiscOnTota FROM DiscOfferMast WHERE ProdID = IFNULL(@ProdID, ProdID) ORDER BY ProdID, NoOfYear";
                 case NLLookUpType.IndiBasicPremium:
-                    return "SELECT IndiPremRateID, ProdID, PlanID, ZoneID, AgeFrom, AgeTo, SumInsu, NoOfYear, VoluDedu, WEDate, Premium, ServTax FROM (SELECT *, " + inForce
-                        + " FROM IndiPremRate WHERE " + prodRate + " AND IFNULL(VoluDedu = @VoluDedu, 1)" + asOfDate + " ORDER BY NoOfYear, IndiPremRateID";
+                    return RatesInForce("IndiPremRateID, ProdID, PlanID, ZoneID, AgeFrom, AgeTo, SumInsu, NoOfYear, VoluDedu, WEDate, Premium, ServTax", "IndiPremRate",
+                        prodRate + " AND IFNULL(VoluDedu = @VoluDedu, 1)") + " ORDER BY NoOfYear, IndiPremRateID";
                 case NLLookUpType.GETFLOATERPREMIUM:
-                    return "SELECT FlotPremRateID, ProdID, PlanID, ZoneID, AgeFrom, AgeTo, SumInsu, AdulMemb, ChilMemb, NoOfYear, Dedu, TotMemb, DailyCashAmt, WEDate, Premium, ServTax"
-                        + " FROM (SELECT *, " + inForce + " FROM FlotPremRate WHERE " + prodRate + " AND AdulMemb = IFNULL(@AdulMemb, AdulMemb) AND ChilMemb = IFNULL(@ChilMemb, ChilMemb)"
-                        + " AND IFNULL(Dedu = @Dedu, 1) AND IFNULL(TotMemb = @TotMemb, 1) AND IFNULL(DailyCashAmt = @DailyCashAmt, 1)" + asOfDate + " ORDER BY NoOfYear, FlotPremRateID";
+                    return RatesInForce("FlotPremRateID, ProdID, PlanID, ZoneID, AgeFrom, AgeTo, SumInsu, AdulMemb, ChilMemb, NoOfYear, Dedu, TotMemb, DailyCashAmt, WEDate, Premium, ServTax",
+                        "FlotPremRate", prodRate + " AND AdulMemb = IFNULL(@AdulMemb, AdulMemb) AND ChilMemb = IFNULL(@ChilMemb, ChilMemb)"
+                        + " AND IFNULL(Dedu = @Dedu, 1) AND IFNULL(TotMemb = @TotMemb, 1) AND IFNULL(DailyCashAmt = @DailyCashAmt, 1)") + " ORDER BY NoOfYear, FlotPremRateID";
                 case NLLookUpType.GETADDONPREMQUOT:
                 case NLLookUpType.AddOnPremCalc:
                     return "SELECT HealAddOnRateID, AddOnID, RateType, AgeFrom, AgeTo, SumInsu, AdulMemb, ChilMemb, Premium FROM HealAddOnRate WHERE AddOnID = IFNULL(@AddonID, AddOnID)"
@@ -149,6 +147,17 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.NL
                 default:
                     throw new ArgumentOutOfRangeException("lookUpType", lookUpType, "No lookup query for this type.");
             }
+        }
+
+        /// <summary>
+        /// The columns of the table's rate rows that meet the conditions and are in force on @WEDate
+        /// (today when empty): for each product, plan, zone, sum insured and term, those of the
+        /// latest WEDate on or before it.
+        /// </summary>
+        private static string RatesInForce(string columns, string table, string conditions)
+        {
+            return "SELECT " + columns + " FROM (SELECT *, MAX(IFNULL(WEDate, '')) OVER (PARTITION BY ProdID, PlanID, ZoneID, SumInsu, NoOfYear) AS InForce FROM " + table
+                + " WHERE " + conditions + " AND IFNULL(WEDate, '') <= IFNULL(NULLIF(@WEDate, ''), date('now', 'localtime'))) WHERE IFNULL(WEDate, '') = InForce";
         }
         #endregion
     }
