@@ -22,8 +22,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.NL
         private DataLib dataLibrary = null;
 
         /// <summary>
-        /// strPrem1 is never assigned here, so a step that names slot "1" in a later position reads
-        /// an empty string.
+        /// strPrem1 holds the caller's base premium, which a step names as slot "1".
         /// </summary>
         private string ProductID = string.Empty;
         private string strPrem1 = string.Empty;
@@ -76,6 +75,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.NL
             double FinalPrem = 0;
             try
             {
+                strPrem1 = strPrem;
                 objLookUp = Bralerio.AppServices.BridgeFactory.VMGold.NL.BridgeFactory.GetLookupBridge(dataLibrary);
 
                 Parameter param1 = new Parameter("ProdID", Convert.ToInt32(ProdID));

@@ -291,9 +291,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.NL
                                             if (dtQuotation.Rows.Count > 0)
                                             {
                                                 // With no discount master rows, the raw premium
-                                                // comes back and the add-on fields are zero. ServTax
-                                                // is empty in the branch below, because it has not
-                                                // been read there.
+                                                // comes back and the add-on fields are zero.
                                                 BasicPremium = dtQuotation.Rows[0]["Premium"].ToString() + "," + 0.ToString() + "," + 0.ToString() + "," + 0.ToString() + "," + 0.ToString() + "," + ServTax;
                                             }
                                             else
@@ -309,13 +307,14 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.NL
                                 icmpBridge = BridgeFactory.GetCompanyBridge(this.dataLibrary);
                                 dtQuotation2 = icmpBridge.GetProdListByProdID(Convert.ToString(ProdID));
                                     strMultyYCalc = dtQuotation2.Rows[0]["MultYearCalc"].ToString();
+                                    ServTax = dtQuotation.Rows[0]["ServTax"].ToString();
                                     if (strMultyYCalc == "R")
                                     {
-                                        // This branch reads no add-ons into the premium.
-                                        // BasicPremium holds only the row 1 value when a row 1
-                                        // exists, otherwise the value from an earlier call.
+                                        // The premium with add-ons is that of the multi-year rate
+                                        // row 1 when one exists, else that of row 0.
                                         strPremium = dtQuotation.Rows[0]["Premium"].ToString();
                                         Premium2 = strPremium;
+                                        BasicPremium = Convert.ToString(Convert.ToDouble(strPremium) + AddOnValue1 + AddOnValue2 + AddOnValue3);
                                         if (dtQuotation.Rows.Count > 1)
                                         {
                                             BasicPremium = Convert.ToString(Convert.ToDouble(dtQuotation.Rows[1]["Premium"].ToString()) + AddOnValue1 + AddOnValue2 + AddOnValue3);

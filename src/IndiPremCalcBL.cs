@@ -102,6 +102,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.NL
 
             try
             {
+                strPrem1 = strPrem;
                 lookupBridge = BridgeFactory.GetLookupBridge(dataLibrary);
 
                 Parameter param = new Parameter("ProdID", Convert.ToInt32(ProdID)); para = new Parameters(); para.Add(param);
@@ -1008,11 +1009,12 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.NL
                         MultYearCalc = dtProdDetail.Rows[0]["MultYearCalc"].ToString();
 
                         // Type "R" reverses the rows. Row 0 becomes Premium2 and row 1 the base;
-                        // with a single row the base keeps whatever it held before.
+                        // with a single row, row 0 is the base too.
                         if (MultYearCalc == "R")
                         {
                             string prem1 = dt.Rows[0]["Premium"].ToString();
                             Premium2 = prem1;
+                            BasicPremium = prem1;
                             if (dt.Rows.Count > 1)
                             {
                                 string prem2 = dt.Rows[1]["Premium"].ToString();

@@ -117,14 +117,17 @@ namespace VMGold.NL.Tests
         [Fact]
         public void ApplOnChainsTheSlotsOfEarlierSteps()
         {
-            DataLib dataLib = Db(Steps(7, "6:1", "5:1,-2", "4:1,-2,-3") + Steps(8, "4:2", "6:1,+2")
-                + "INSERT INTO VoluDeduDisc (ProdID, Deduct, Discount) VALUES (7, 25000, 5), (8, 25000, 5); INSERT INTO CoPayDisc (ProdID, CoPay, Discount) VALUES (7, 20, 10);"
-                + "INSERT INTO FamiDisc (ProdID, NoOfMemb, Discount) VALUES (7, 3, 10), (8, 3, 10);");
+            DataLib dataLib = Db(Steps(7, "6:1", "5:1,-2", "4:1,-2,-3") + Steps(8, "4:2", "6:1,+2") + Steps(10, "6:1", "4:2,1")
+                + "INSERT INTO VoluDeduDisc (ProdID, Deduct, Discount) VALUES (7, 25000, 5), (8, 25000, 5), (10, 25000, 5); INSERT INTO CoPayDisc (ProdID, CoPay, Discount) VALUES (7, 20, 10);"
+                + "INSERT INTO FamiDisc (ProdID, NoOfMemb, Discount) VALUES (7, 3, 10), (8, 3, 10), (10, 3, 10);");
 
             // family 1000 on 10000; co-pay 10 % of 10000 - 1000; voluntary 5 % of 10000 - 1000 - 900
             Assert.Equal("7695,1000,900,405,0,0,0", new FlotPremCalcBL(dataLib).GetPremCalcStep(7, "10000", 3, 25000, 20, 0, 0, null, null, null));
             // slot 2 empty: voluntary on the base (500); then family 10 % of 10000 + 500
             Assert.Equal("8450,1050,0,500,0,0,0,0,0,0", new IndiPremCalcBL(dataLib).GetPremCalcStep(8, "10000", 3, 25000, 0, 0, 0, null, null, null, null, null, null, 1));
+            // a later entry "1" is the base premium: voluntary 5 % of family 1000 + 10000
+            Assert.Equal("8450,1000,0,550,0,0,0", new FlotPremCalcBL(dataLib).GetPremCalcStep(10, "10000", 3, 25000, 0, 0, 0, null, null, null));
+            Assert.Equal("8450,1000,0,550,0,0,0,0,0,0", new IndiPremCalcBL(dataLib).GetPremCalcStep(10, "10000", 3, 25000, 0, 0, 0, null, null, null, null, null, null, 1));
         }
 
         [Fact]
@@ -145,7 +148,9 @@ namespace VMGold.NL.Tests
             string sql = Product(21, "", 1, 7.5) + Product(22, "", 2, 5) + Product(23, "", 0, 5) + Product(24, "R", 0, 0) + IndiRate(24, 30, 40, 2, 19500)
                 + Product(31, "", 1, 10) + FlotRate(31, 30, 40, 2, 0, 1, 5000, 900) + FlotRate(31, 41, 50, 2, 0, 1, 5400, 972)
                 + Product(32, "", 0, 5) + FlotRate(32, 30, 50, 2, 0, 1, 10000, 1800)
-                + Product(33, "R", 0, 0) + FlotRate(33, 30, 50, 2, 0, 1, 10000, 1800) + FlotRate(33, 30, 50, 2, 0, 2, 19500, 3510);
+                + Product(33, "R", 0, 0) + FlotRate(33, 30, 50, 2, 0, 1, 10000, 1800) + FlotRate(33, 30, 50, 2, 0, 2, 19500, 3510)
+                + Product(34, "R", 0, 0) + FlotRate(34, 30, 50, 2, 0, 1, 10000, 1800) + Product(35, "", 0, 0) + FlotRate(35, 30, 50, 2, 0, 1, 10000, 1800)
+                + Product(25, "R", 0, 0) + IndiRate(25, 30, 40, 1, 10000);
             for (int prodID = 21; prodID <= 24; prodID++)
             {
                 sql += IndiRate(prodID, 30, 40, 1, 10000) + IndiRate(prodID, 41, 50, 1, 10500);
@@ -157,10 +162,15 @@ namespace VMGold.NL.Tests
             Assert.Equal("19975", IndiBase(dataLib, 22, 2).Split(',')[0]);
             Assert.Equal("19000", IndiBase(dataLib, 23, 2).Split(',')[0]);
             Assert.Equal("19500,0,0,0,10000,0,0,0,0,19500,0,0,0", IndiBase(dataLib, 24, 2));
-            // floater: 5000 + 5400 (age + 1) less 10 %; 2 x 10000 less 5 %; "R" takes the two-year rate
+            // "R" with no multi-year rate takes the one-year rate
+            Assert.Equal("10000,0,0,0,10000,0,0,0,0,10000,0,0,0", IndiBase(dataLib, 25, 2));
+            // floater: 5000 + 5400 (age + 1) less 10 %; 2 x 10000 less 5 %; "R" takes the two-year rate, else the one-year rate;
+            // no discount rows give the rate; the service tax is the one-year rate's
             Assert.Equal("9360,,0,0,0,900", FlotBase(dataLib, 31, 2));
             Assert.Equal("19000,,0,0,0,1800", FlotBase(dataLib, 32, 2));
-            Assert.Equal("19500,10000,0,0,0,", FlotBase(dataLib, 33, 2));
+            Assert.Equal("19500,10000,0,0,0,1800", FlotBase(dataLib, 33, 2));
+            Assert.Equal("10000,10000,0,0,0,1800", FlotBase(dataLib, 34, 2));
+            Assert.Equal("10000,0,0,0,0,1800", FlotBase(dataLib, 35, 2));
         }
 
         [Fact]
